@@ -1,0 +1,12 @@
+using RallaDex.DBAccess.SQLiteDBAccess;
+
+namespace SQLiteConfiguration
+{
+    /// <summary>
+    /// Without an access modifier this interface is internal to its assembly.
+    /// </summary>
+    interface IConnectionConfigurator
+    {
+        void Configure(SQLiteConnection connection);
+    }
+}
