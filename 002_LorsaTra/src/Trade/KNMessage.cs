@@ -1,11 +1,11 @@
 //交易api消息枚举类型
-namespace LorsaTra.Trade
+namespace LorsaTra.Trade.KNMessage
 {
     /// <summary>
     /// Holds only message numbers, so sender and receiver must agree on every value.
     /// </summary>
-    public class KNMessage
-    {
+    //public class KNMessage
+    //{
 
         //交易系统消息
         public enum KNApiEnumMsgType
@@ -127,7 +127,7 @@ namespace LorsaTra.Trade
             SYSTEM_MSG_ChangeOwner,  //操作权限_子账户变更归属账户
             SYSTEM_MSG_Operationlog,//插入操作日志
         }
-    }
+    
 
 
 }
