@@ -1,6 +1,7 @@
 using LorsaTra.Module.Config;
 using LorsaTra.Trade;
 using BralezaDataManager;
+using KNMessage = LorsaTra.Trade.KNMessage;
 using System;
 using System.Collections.Generic;
 using System.Media;

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
+using LorsaTra;
 using LorsaTra.Trade.KNMessage;
 
 namespace BralezaIPlugIn
@@ -29,5 +32,29 @@ namespace BralezaIPlugIn
     public interface ICallBackBase
     {
         void RequestSubscriptionData(KNApiEnumMsgType msgType, IPlugIn plugIn);
+        void KNLogsWrite(LogEnum level, DateTime time, string account, string msg);
+        DateTime GetExchangeTime();
+        MainAccountInfos GetMainAccountInfos();
+    }
+
+    /// <summary>A plug-in shown in a dock panel of the shell.</summary>
+    public interface IPlate : IPlugIn
+    {
+    }
+
+    /// <summary>A plug-in whose control becomes the shell's status bar.</summary>
+    public interface IStatusBar : IPlugIn
+    {
+        object GetControl();
+    }
+
+    /// <summary>A plug-in whose menu item the shell merges into its menu by caption.</summary>
+    public interface IMenuStrip
+    {
+        ToolStripMenuItem toolStripMenuItem { get; }
+    }
+
+    public interface IOperationlog
+    {
     }
 }

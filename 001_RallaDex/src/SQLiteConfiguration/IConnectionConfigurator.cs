@@ -1,4 +1,5 @@
 using RallaDex.DBAccess.SQLiteDBAccess;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
 
 namespace SQLiteConfiguration
 {

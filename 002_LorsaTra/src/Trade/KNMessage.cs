@@ -126,6 +126,91 @@ namespace LorsaTra.Trade.KNMessage
             SYSTEM_MSG_OpenChangeOwner,  //操作权限_打开子账户变更归属账户界面
             SYSTEM_MSG_ChangeOwner,  //操作权限_子账户变更归属账户
             SYSTEM_MSG_Operationlog,//插入操作日志
+
+            /// <summary>
+            /// Shell-side messages with no number of the trade system: the plug-in descriptions
+            /// after loading, and the dock panel handed to a plug-in.
+            /// </summary>
+            SYSTEM_MSG_LoadPluginDescription,//插件描述
+            SYSTEM_MSG_PluginCallStyle,//插件停靠窗口
+
+            /// <summary>
+            /// The names the parts use. A name that stands for a message above takes its value, so
+            /// the native number, the pushed name and every reader's name meet on one value.
+            /// </summary>
+            KN_QRYINSTRUMENT = WM_MSG_INSTRUMENT,
+            KN_QRYORDER = WM_MSG_ORDER_ORDER,
+            KN_RspSecurityFtdcMarginRateField1126 = KN_QRYORDER,
+            KN_QRYPOSITION = WM_MSG_POSITION_TOTAL,
+            MarginMsg = KN_QRYPOSITION,
+            KN_QRYTRADER = WM_MSG_TRADE_DETAIL,
+            CThostFtdcTradeDetailType = KN_QRYTRADER,
+            KN_QRYTRADERING = WM_MSG_TRADE_TOTAL,
+            CSI2_ASync_TradeTotal = KN_QRYTRADERING,
+            KN_QRYTRADINGACCOUNT = WM_MSG_TRADINGACCOUNTFUND,
+            FundMsg = KN_QRYTRADINGACCOUNT,
+            KN_QRYINVESTOR = WM_MSG_INVESTOR,
+            N_CThostFtdcInvestorField = KN_QRYINVESTOR,
+            OnRspQryInvestor = KN_QRYINVESTOR,
+            RtnInvestor = KN_QRYINVESTOR,
+            Trades_TradesBase_InvestorInfo = KN_QRYINVESTOR,
+            KN_RspQryInvestorFtdcField1144 = KN_QRYINVESTOR,
+            InvestorMsg = KN_QRYINVESTOR,
+            YZQueryInvestorRsp = KN_QRYINVESTOR,
+            CThostFtdcInvestorField = KN_QRYINVESTOR,
+            CSI2_ASync_Investor = KN_QRYINVESTOR,
+            KN_TRADERDISCONNECT = WM_MSG_FRONT_DISCONNECT,
+            KN_TRADERLOGIN = WM_MSG_CONNECTED,
+            KN_LOGINRESP = WM_MSG_LOGIN,
+            KN_LOGINOPERATORRESP = WM_MSG_USERPASSWORD_MODIFY,
+            RspModifyUserCallBack = KN_LOGINOPERATORRESP,
+            KN_EXCHANGESTATUS = WM_MSG_INSTRUMENT_STATUS,
+            ExchangeStatus = KN_EXCHANGESTATUS,
+            ExchangeStatusMsg = KN_EXCHANGESTATUS,
+            KN_STATISTICS = WM_MSG_STATISTICS,
+            KN_RTNMARKET = WM_MSG_MD_DEPTH,
+            KN_MDDISCONNECT = WM_MSG_MD_DISCONNECT,
+            OnFrontDisconnected = KN_MDDISCONNECT,
+            KN_MDLOGRESP = WM_MSG_MD_CONNECTED,
+            OnFrontConnected = KN_MDLOGRESP,
+            KN_MSG_SUBACCOUNTINFO = WM_MSG_SubEx_Rsp_OperatorLogin,
+            KN_MSG_ORGFUNDRESP = WM_MSG_SubEx_Rsp_RightSet,
+            N_Notify = KN_MSG_ORGFUNDRESP,
+            KN_USERFUNDRIGHT = WM_MSG_SubEx_Rsp_QryFundRight,
+            N_FundRightField = KN_USERFUNDRIGHT,
+            KN_RISKINSTRUMENTRIGHTINFO = WM_MSG_SubEx_Rsp_QryVolumeRight,
+            N_VolumeRightField = KN_RISKINSTRUMENTRIGHTINFO,
+            KN_ALLOWPRODUCTINFO = WM_MSG_SubEx_Rsp_QryProductRight,
+            N_ProductRightField = KN_ALLOWPRODUCTINFO,
+            KN_FUNDTRANSFERRESP = WM_MSG_SubEx_Rsp_Transfer,
+            KN_SUBMONITORINFO = WM_MSG_SubEx_Rsp_QryMonitorRight,
+            N_MonitorRightRsp = KN_SUBMONITORINFO,
+            KN_MonitorRightReq1545 = KN_SUBMONITORINFO,
+            MonitorRightMsg = KN_SUBMONITORINFO,
+            KN_FUNCRIGHT = WM_MSG_SubEx_Rsp_QryFuncRight,
+            N_FuncRightField = KN_FUNCRIGHT,
+            KN_SUBACCOUNTTOKERNEL = WM_MSG_SubEx_Rsp_QryFundAccountList,
+            KN_SUBACCOUNTTRANSFER = WM_MSG_SubEx_Rsp_SubChangeOwner,
+            KN_SUBCHANGEOWNERRESP = WM_MSG_SubEx_Rsp_ResetSubAccountPassword,
+            ReqModifyUserRespType = KN_SUBCHANGEOWNERRESP,
+            KN_PRIORFUNDTRANSFERRTN = WM_MSG_SubEx_Rtn_PriorFundTransfer,
+            KN_BSOFFSET = WM_MSG_SubEx_Rsp_QrySubTradeRight,
+            N_BSOffsetRightField = KN_BSOFFSET,
+            KN_PRODUCTVOLUMELIMITRIGHT = WM_MSG_SubEx_Rsp_QryProductVolumeLimitRight,
+            N_ProductVolumeLimitRightField = KN_PRODUCTVOLUMELIMITRIGHT,
+            KN_MAIN_SYSTEM_SETTING_CHANGED = SYSTEM_MSG_UpdateSystemSetting,
+            DOLOCATE = SYSYEM_MSG_LockSystem,
+            ModuleVisibleChanged = SYSYEM_MSG_ModuleDispalyUpdateMenu,
+            ModuleAdded = SYSTEM_MSG_AddPlugins,
+            ExternalDataMsg = SYSTEM_MSG_ModuleDBRead,
+            MatchupMsg = SYSTEM_MSG_ModuleDBAccountMap,
+            SetPluginSkin = SYSTEM_MSG_Alais,
+            OnRtnRiskMarketInfo = SYSTEM_MSG_AlarmLog,
+            N_OpenJurisdiction = SYSTEM_MSG_OpenPower,
+            LoadPluginDescription = SYSTEM_MSG_LoadPluginDescription,
+            PluginCallStyle = SYSTEM_MSG_PluginCallStyle,
+            DockPanelMsg = PluginCallStyle,
+            KN_QryModuleByWindow110 = PluginCallStyle,
         }
     
 

@@ -10,12 +10,14 @@ using RallaDex.Logger;
 
 using RallaDex.DBAccess.DataBase;
 using RallaDex.DBAccess.SqlDBAccess;
-using RallaDex.DBAccess.ADO;
+using RallaDex.DBAccess.AdoAccess;
 using RallaDex.DBAccess.OleDBAccess;
 using RallaDex.DBAccess.OracleDBAccess;
 using RallaDex.DBAccess.SQLiteDBAccess;
 
 using RallaDex.DBAccess.MySqlDBAccess;
+using MySql.Data.MySqlClient;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
 
 namespace RallaDex.DBAccess
 {

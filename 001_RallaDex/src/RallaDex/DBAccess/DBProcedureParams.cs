@@ -9,6 +9,7 @@ using RallaDex.Dynamic;
 using System.Data.OleDb;
 using System.Data.OracleClient;
 using RallaDex.DBAccess.MySqlDBAccess;
+using MySql.Data.MySqlClient;
 using RallaDex.Xml;
 
 namespace RallaDex.DBAccess {
@@ -61,7 +62,7 @@ namespace RallaDex.DBAccess {
                         OracleCommandBuilder.DeriveParameters((OracleCommand)cmd);
                     }
                     else if (connection is MySqlConnection) {
-                        MySqlDBAccess.MySqlCommandBuilder.DeriveParameters((MySqlDBAccess.MySqlCommand)cmd);
+                        MySqlCommandBuilder.DeriveParameters((MySqlCommand)cmd);
                     } else if (!string.IsNullOrEmpty(ExtDBAssembly)) {
                         if (!string.IsNullOrEmpty(ExtCommandBuilder)) {
                             // The plug-in assembly is loaded into a separate application domain,

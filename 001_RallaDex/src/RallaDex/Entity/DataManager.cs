@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using RallaDex.Common;
 using RallaDex.DBAccess;
-using RallaDex.DBAccess.ScriptQuery;
+using static RallaDex.DBAccess.ScriptQuery;
 using RallaDex.Handle;
 
 namespace RallaDex.Entity

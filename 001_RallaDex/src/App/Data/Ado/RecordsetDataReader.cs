@@ -46,7 +46,12 @@ namespace App.Data.Ado
 				}
 				// The COM reference is released explicitly rather than left to finalization so the
 				// recordset does not stay alive until a later garbage collection.
-				Marshal.ReleaseComObject(recordset);		
+				// Where ADO is installed the recordset is a COM object; the replacement's recordset is a
+				// managed object, which needs no release.
+				if (Marshal.IsComObject(recordset))
+				{
+					Marshal.ReleaseComObject(recordset);
+				}
 				recordset = null;
 			}
 		}

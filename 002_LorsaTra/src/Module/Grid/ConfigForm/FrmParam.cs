@@ -10,7 +10,6 @@ namespace LorsaTra.Module.Grid.ConfigForm
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using LorsaTra.Trade;
     using LorsaTra.Properties;
-    using MathParser;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -1,0 +1,409 @@
+// Replaces DevExpress (the painting and mouse handling of the XtraGrid) for this program: the
+// DataGridView inside a GridControl, in virtual mode, passing everything to the main GridView.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    internal class GridBox : DataGridView
+    {
+        /// <summary>Width of the filter button at the right of a column header.</summary>
+        internal const int FilterButtonWidth = 14;
+
+        private readonly GridControl owner;
+        private ComboBox hookedCombo;
+
+        public GridBox(GridControl owner)
+        {
+            this.owner = owner;
+            DoubleBuffered = true;
+            VirtualMode = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToResizeRows = false;
+            RowHeadersWidth = 22;
+            RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
+            ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            ColumnHeadersHeight = 24;
+            EnableHeadersVisualStyles = false;
+            BorderStyle = BorderStyle.None;
+            ShowCellToolTips = false;
+            StandardTab = true;
+        }
+
+        private GridView View
+        {
+            get { return owner.View; }
+        }
+
+        internal void Clear()
+        {
+            RowCount = 0;
+            Columns.Clear();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (View != null)
+            {
+                View.Sync();
+            }
+        }
+
+        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
+        {
+            base.OnCellValueNeeded(e);
+            if (View != null && e.RowIndex < View.RowCount)
+            {
+                e.Value = View.BoxCellValue(e.RowIndex, Columns[e.ColumnIndex]);
+            }
+        }
+
+        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
+        {
+            base.OnCellValuePushed(e);
+            if (View != null)
+            {
+                View.BoxCellValuePushed(e.RowIndex, Columns[e.ColumnIndex], e.Value);
+            }
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnCellFormatting(e);
+            if (View != null && e.RowIndex >= 0 && e.ColumnIndex >= 0 && e.RowIndex < View.RowCount)
+            {
+                View.FormatCell(e, Columns[e.ColumnIndex]);
+            }
+        }
+
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            e.ThrowException = false;
+        }
+
+        /// <summary>Headers: the column's header alignment, and a filter button when filtering is on.</summary>
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            if (e.RowIndex != -1 || e.ColumnIndex < 0 || View == null)
+            {
+                return;
+            }
+            GridColumn column = Columns[e.ColumnIndex].Tag as GridColumn;
+            if (column == null)
+            {
+                return;
+            }
+            switch (column.AppearanceHeader.TextOptions.HAlignment)
+            {
+                case DevExpress.Utils.HorzAlignment.Center:
+                    e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                    break;
+                case DevExpress.Utils.HorzAlignment.Far:
+                    e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    break;
+                default:
+                    e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    break;
+            }
+            if (!View.OptionsCustomization.AllowFilter)
+            {
+                return;
+            }
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.All);
+            bool active = View.ColumnFilters.ContainsKey(column);
+            Rectangle r = e.CellBounds;
+            int x = r.Right - FilterButtonWidth + 3, y = r.Top + r.Height / 2 - 2;
+            using (Brush brush = new SolidBrush(active ? Color.RoyalBlue : Color.Gray))
+            {
+                e.Graphics.FillPolygon(brush, new[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+            }
+            e.Handled = true;
+        }
+
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnColumnHeaderMouseClick(e);
+            if (View == null || e.ColumnIndex < 0 || e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            GridColumn column = (GridColumn)Columns[e.ColumnIndex].Tag;
+            Rectangle header = GetCellDisplayRectangle(e.ColumnIndex, -1, false);
+            if (View.OptionsCustomization.AllowFilter && e.X >= header.Width - FilterButtonWidth)
+            {
+                View.ShowFilterPopup(column, RectangleToScreen(header));
+            }
+            else if (View.OptionsCustomization.AllowSort && e.Clicks == 1)
+            {
+                ListSortDirection direction = View.SortColumn == column && View.SortDirection == ListSortDirection.Ascending ? ListSortDirection.Descending : ListSortDirection.Ascending;
+                Sort(column, direction);
+            }
+        }
+
+        internal void Sort(GridColumn column, ListSortDirection direction)
+        {
+            foreach (DataGridViewColumn boxColumn in Columns)
+            {
+                boxColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
+            }
+            View.SortBy(column, direction);
+            DataGridViewColumn sorted = View.BoxColumn(column);
+            if (sorted != null && View.SortColumn == column)
+            {
+                sorted.HeaderCell.SortGlyphDirection = direction == ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
+            }
+        }
+
+        protected override void OnCurrentCellChanged(EventArgs e)
+        {
+            base.OnCurrentCellChanged(e);
+            if (View != null)
+            {
+                View.BoxCurrentCellChanged();
+            }
+        }
+
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+            {
+                CommitEdit(DataGridViewDataErrorContexts.Commit);
+            }
+        }
+
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            base.OnEditingControlShowing(e);
+            if (hookedCombo != null)
+            {
+                hookedCombo.SelectionChangeCommitted -= Combo_SelectionChangeCommitted;
+            }
+            hookedCombo = e.Control as ComboBox;
+            if (hookedCombo != null)
+            {
+                hookedCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+                hookedCombo.SelectionChangeCommitted += Combo_SelectionChangeCommitted;
+            }
+        }
+
+        private void Combo_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            ComboBox combo = (ComboBox)sender;
+            if (View != null && CurrentCell != null)
+            {
+                DataGridViewColumn column = Columns[CurrentCell.ColumnIndex];
+                object item = combo.SelectedItem;
+                NotifyCurrentCellDirty(true);
+                CommitEdit(DataGridViewDataErrorContexts.Commit);
+                View.BoxComboSelected(column, item);
+            }
+        }
+
+        protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnDisplayIndexChanged(e);
+            if (View != null)
+            {
+                // Moving one column renumbers several; the new order is read once they are done.
+                BeginInvokeIfCreated(() => View.BoxColumnsReordered());
+            }
+        }
+
+        private bool reorderPosted;
+
+        private void BeginInvokeIfCreated(Action action)
+        {
+            if (!IsHandleCreated || reorderPosted)
+            {
+                return;
+            }
+            reorderPosted = true;
+            BeginInvoke(new Action(() =>
+            {
+                reorderPosted = false;
+                if (View != null)
+                {
+                    action();
+                }
+            }));
+        }
+
+        protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnWidthChanged(e);
+            if (View != null && e.Column.Tag is GridColumn)
+            {
+                View.BoxColumnWidthChanged(e.Column);
+            }
+        }
+
+        protected override void OnScroll(ScrollEventArgs e)
+        {
+            base.OnScroll(e);
+            owner.Footer.Invalidate();
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            if (View != null)
+            {
+                View.ApplySelectionColors(this);
+            }
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            if (View != null)
+            {
+                View.ApplySelectionColors(this);
+            }
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            base.OnLostFocus(e);
+            if (View != null && !ContainsFocus)
+            {
+                View.BoxLostFocus();
+            }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (View != null)
+            {
+                View.BoxMouseDown(e);
+            }
+            owner.RaiseMouseDown(e);
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (View != null)
+            {
+                View.BoxMouseUp(e);
+            }
+            owner.RaiseMouseUp(e);
+            if (e.Button == MouseButtons.Right)
+            {
+                ShowMenu(e.Location);
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (View != null)
+            {
+                View.BoxMouseMove(e);
+            }
+            owner.RaiseMouseMove(e);
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (owner.ToolTipController != null)
+            {
+                owner.ToolTipController.Hide();
+            }
+        }
+
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            if (View != null && e.RowIndex >= 0)
+            {
+                View.BoxRowClick(new MouseEventArgs(e.Button, 1, e.Location.X, e.Location.Y, e.Delta), e.RowIndex);
+            }
+        }
+
+        protected override void OnCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseDoubleClick(e);
+            if (View != null && e.RowIndex >= 0)
+            {
+                View.BoxRowClick(new MouseEventArgs(e.Button, 2, e.Location.X, e.Location.Y, e.Delta), e.RowIndex);
+            }
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            owner.RaiseDragOver(e);
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            owner.RaiseDragDrop(e);
+        }
+
+        /// <summary>Right button: the column menu on a header, else the grid control's menu.</summary>
+        private void ShowMenu(Point location)
+        {
+            HitTestInfo hit = HitTest(location.X, location.Y);
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader && View != null)
+            {
+                if (View.OptionsMenu.EnableColumnMenu)
+                {
+                    ColumnMenu((GridColumn)Columns[hit.ColumnIndex].Tag).Show(this, location);
+                }
+            }
+            else if (owner.ContextMenuStrip != null && ContextMenuStrip == null)
+            {
+                owner.ContextMenuStrip.Show(this, location);
+            }
+        }
+
+        private ContextMenuStrip ColumnMenu(GridColumn column)
+        {
+            GridView view = View;
+            ContextMenuStrip menu = new ContextMenuStrip();
+            if (view.OptionsCustomization.AllowSort)
+            {
+                menu.Items.Add("升序排序", null, (s, e) => Sort(column, ListSortDirection.Ascending));
+                menu.Items.Add("降序排序", null, (s, e) => Sort(column, ListSortDirection.Descending));
+                menu.Items.Add("清除排序", null, (s, e) => Sort(null, ListSortDirection.Ascending));
+                menu.Items.Add(new ToolStripSeparator());
+            }
+            if (view.OptionsCustomization.AllowColumnMoving)
+            {
+                menu.Items.Add("隐藏此列", null, (s, e) => view.HideColumn(column));
+                ToolStripMenuItem show = new ToolStripMenuItem("显示列");
+                foreach (GridColumn hidden in view.Columns.ToList().Where(c => !c.Visible))
+                {
+                    GridColumn h = hidden;
+                    show.DropDownItems.Add(hidden.Caption, null, (s, e) => view.ShowColumn(h));
+                }
+                show.Enabled = show.DropDownItems.Count > 0;
+                menu.Items.Add(show);
+            }
+            menu.Items.Add("最佳列宽(所有列)", null, (s, e) => view.BestFitColumns());
+            if (view.ColumnFilters.Count > 0)
+            {
+                menu.Items.Add("清除筛选", null, (s, e) =>
+                {
+                    view.ColumnFilters.Clear();
+                    view.ApplyFilter();
+                });
+            }
+            menu.Closed += (s, e) => BeginInvoke(new Action(menu.Dispose));
+            return menu;
+        }
+    }
+}
