@@ -10,13 +10,22 @@ export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 install_deps() {
   local need=()
-  for p in mono-complete xvfb xauth libgdiplus gcc; do
+  for p in mono-complete xvfb xauth libgdiplus gcc mariadb-server libsqlite3-0; do
     dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
   done
   if [ ${#need[@]} -gt 0 ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
   fi
+}
+
+# MariaDB on loopback (127.0.0.1) for 001_RallaDex's tests: database and user "ralladex".
+start_db() {
+  pgrep -x mariadbd >/dev/null || service mariadb start >/dev/null
+  mysql -e "CREATE DATABASE IF NOT EXISTS ralladex;
+    CREATE USER IF NOT EXISTS 'ralladex'@'localhost' IDENTIFIED BY 'ralladex';
+    CREATE USER IF NOT EXISTS 'ralladex'@'127.0.0.1' IDENTIFIED BY 'ralladex';
+    GRANT ALL ON ralladex.* TO 'ralladex'@'localhost', 'ralladex'@'127.0.0.1';"
 }
 
 build() {
@@ -40,7 +49,7 @@ PY
 
 case "${1:-test}" in
   build) build ;;
-  test) install_deps; build; run_tests ;;
+  test) install_deps; build; start_db; run_tests ;;
   start) shift; [ -f build/BrasaTo.exe ] || { install_deps; build; }
          cd build; exec mono BrasaTo.exe "$@" ;;
   *) echo "usage: bash build.sh [test|build|start]"; exit 2 ;;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using LorsaTra;
 using LorsaTra.Trade;
 using DevExpress.XtraGrid.Views.Base;
-using BralezaIPlugIn.IModule;
 using LorsaTra.Trade.KNMessage;
 
 namespace ZalnoVan

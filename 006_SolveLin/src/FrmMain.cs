@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using BralezaIPlugIn;
 using BralezaIPlugIn.IFactory;
-using BralezaIPlugIn.IService;
 using LorsaTra;
 using LorsaTra.Trade;
 using LorsaTra.Trade.Struct;

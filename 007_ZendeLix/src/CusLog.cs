@@ -13,7 +13,6 @@ using LorsaTra.Trade;
 using LorsaTra.Trade.KNMessage;
 using BralezaIPlugIn;
 using BralezaIPlugIn.IFactory;
-using BralezaIPlugIn.IModule;
 using ZendeLix.Properties;
 using System;
 using System.Collections.Concurrent;

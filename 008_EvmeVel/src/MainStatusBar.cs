@@ -4,7 +4,6 @@ using LorsaTra.Trade;
 using LorsaTra.Trade.KNMessage;
 using BralezaIPlugIn;
 using BralezaIPlugIn.IFactory;
-using BralezaIPlugIn.IModule;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using LorsaTra;
 using LorsaTra.Trade;
 using LorsaTra.SvrModule;

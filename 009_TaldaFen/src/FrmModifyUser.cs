@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using LorsaTra;
 using LorsaTra.Module.Login;
 using LorsaTra.Trade;

@@ -17,7 +17,7 @@ using LorsaTra.Module.Config;
 using LorsaTra.Trade.KNMessage;
 using BralezaDataManager;
 using BralezaIPlugIn;
-using JalroNex.PlugInManages;
+using static JalroNex.PlugInManages;
 using BrasaTo.Properties;
 
 namespace BrasaTo

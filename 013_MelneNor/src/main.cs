@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.ComponentModel;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using System.IO;
 using System.Threading;
 using LorsaTra.Module.Config;

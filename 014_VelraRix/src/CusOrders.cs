@@ -11,6 +11,7 @@ using LorsaTra;
 using LorsaTra.Module.Grid;
 using LorsaTra.Module.Grid.ConfigForm;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid.Columns;

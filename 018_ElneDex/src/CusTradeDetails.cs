@@ -20,6 +20,7 @@ using LorsaTra.Module.Grid.ConfigForm;
 using LorsaTra.Trade;
 using LorsaTra.Trade.KNMessage;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using ElneDex.Properties;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

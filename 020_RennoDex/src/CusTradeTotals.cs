@@ -22,6 +22,7 @@ using LorsaTra.Module.Grid.ConfigForm;
 using LorsaTra.Trade;
 using LorsaTra.Trade.KNMessage;
 using BralezaIPlugIn;
+using IFactory = BralezaIPlugIn.IFactory;
 using RennoDex.Properties;
 using DevExpress.Data;
 using System.Threading;

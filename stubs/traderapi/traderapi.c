@@ -109,7 +109,7 @@ typedef struct
 } Position;
 /* A stored right: key account + product (or function name), record as sent */
 typedef struct { char account[16]; char key[41]; void *rec; } Right;
-typedef struct { int msg; size_t size; int n; Right items[256]; } RightTable;
+typedef struct { int msg; size_t size; int n; Right *items; } RightTable;
 
 #define MAXN 64
 #define MAXREC 1024
@@ -561,8 +561,7 @@ static void storeRight(RightTable *t, const char *account, const char *key, cons
 			r = &t->items[i];
 	if (!r)
 	{
-		if (t->n == (int)(sizeof(t->items) / sizeof(t->items[0])))
-			return;
+		t->items = realloc(t->items, (t->n + 1) * sizeof(Right));
 		r = &t->items[t->n++];
 		copy(r->account, account, sizeof(r->account));
 		copy(r->key, key, sizeof(r->key));

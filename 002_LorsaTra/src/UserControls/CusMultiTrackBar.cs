@@ -115,8 +115,9 @@ namespace LorsaTra.UserControls
                     pb.Cursor = Cursors.Hand;
                     pb.BackgroundImageLayout = ImageLayout.Stretch;
                     // The path is relative to the process's current directory. A missing file
-                    // throws and stops Load.
-                    pb.BackgroundImage = Image.FromFile(".\\oem\\track.png");
+                    // throws and stops Load. The bytes are read through File so the backslash path
+                    // also resolves under Mono, whose native image loader does not map it.
+                    pb.BackgroundImage = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(".\\oem\\track.png")));
                     pb.Size = new Size(8, 15);
                     // Centres the 8-pixel divider on the boundary, for example 125 - 4 = 121 for
                     // the first one.

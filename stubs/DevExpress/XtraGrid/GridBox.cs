@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
@@ -17,7 +18,10 @@ namespace DevExpress.XtraGrid
         internal const int FilterButtonWidth = 14;
 
         private readonly GridControl owner;
-        private ComboBox hookedCombo;
+        private readonly TextBox editBox = new TextBox();
+        private int editRow = -1;
+        private DataGridViewColumn editColumn;
+        private DataGridViewCell cellAtMouseDown;
 
         public GridBox(GridControl owner)
         {
@@ -35,6 +39,14 @@ namespace DevExpress.XtraGrid
             BorderStyle = BorderStyle.None;
             ShowCellToolTips = false;
             StandardTab = true;
+            // Cells are edited by the view's own editors, not the DataGridView's.
+            ReadOnly = true;
+            EditMode = DataGridViewEditMode.EditProgrammatically;
+            editBox.Visible = false;
+            editBox.BorderStyle = BorderStyle.FixedSingle;
+            editBox.KeyDown += EditBox_KeyDown;
+            editBox.LostFocus += (s, e) => EndTextEdit(true);
+            Controls.Add(editBox);
         }
 
         private GridView View
@@ -63,15 +75,6 @@ namespace DevExpress.XtraGrid
             if (View != null && e.RowIndex < View.RowCount)
             {
                 e.Value = View.BoxCellValue(e.RowIndex, Columns[e.ColumnIndex]);
-            }
-        }
-
-        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
-        {
-            base.OnCellValuePushed(e);
-            if (View != null)
-            {
-                View.BoxCellValuePushed(e.RowIndex, Columns[e.ColumnIndex], e.Value);
             }
         }
 
@@ -172,43 +175,6 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
-        {
-            base.OnCurrentCellDirtyStateChanged(e);
-            if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
-            {
-                CommitEdit(DataGridViewDataErrorContexts.Commit);
-            }
-        }
-
-        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
-        {
-            base.OnEditingControlShowing(e);
-            if (hookedCombo != null)
-            {
-                hookedCombo.SelectionChangeCommitted -= Combo_SelectionChangeCommitted;
-            }
-            hookedCombo = e.Control as ComboBox;
-            if (hookedCombo != null)
-            {
-                hookedCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-                hookedCombo.SelectionChangeCommitted += Combo_SelectionChangeCommitted;
-            }
-        }
-
-        private void Combo_SelectionChangeCommitted(object sender, EventArgs e)
-        {
-            ComboBox combo = (ComboBox)sender;
-            if (View != null && CurrentCell != null)
-            {
-                DataGridViewColumn column = Columns[CurrentCell.ColumnIndex];
-                object item = combo.SelectedItem;
-                NotifyCurrentCellDirty(true);
-                CommitEdit(DataGridViewDataErrorContexts.Commit);
-                View.BoxComboSelected(column, item);
-            }
-        }
-
         protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e)
         {
             base.OnColumnDisplayIndexChanged(e);
@@ -247,8 +213,18 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (View != null)
+            {
+                View.FitColumns(this);
+            }
+        }
+
         protected override void OnScroll(ScrollEventArgs e)
         {
+            EndTextEdit(true);
             base.OnScroll(e);
             owner.Footer.Invalidate();
         }
@@ -282,6 +258,8 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            EndTextEdit(true);
+            cellAtMouseDown = CurrentCell;
             if (View != null)
             {
                 View.BoxMouseDown(e);
@@ -300,7 +278,7 @@ namespace DevExpress.XtraGrid
             owner.RaiseMouseUp(e);
             if (e.Button == MouseButtons.Right)
             {
-                ShowMenu(e.Location);
+                ShowColumnMenu(e.Location);
             }
         }
 
@@ -329,6 +307,10 @@ namespace DevExpress.XtraGrid
             if (View != null && e.RowIndex >= 0)
             {
                 View.BoxRowClick(new MouseEventArgs(e.Button, 1, e.Location.X, e.Location.Y, e.Delta), e.RowIndex);
+                if (e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
+                {
+                    StartEdit(e.RowIndex, Columns[e.ColumnIndex], cellAtMouseDown == this[e.ColumnIndex, e.RowIndex]);
+                }
             }
         }
 
@@ -353,22 +335,138 @@ namespace DevExpress.XtraGrid
             owner.RaiseDragDrop(e);
         }
 
-        /// <summary>Right button: the column menu on a header, else the grid control's menu.</summary>
-        private void ShowMenu(Point location)
+        /// <summary>Right button on a header: the column menu. Elsewhere the grid control's own
+        /// menu opens, as for any child control.</summary>
+        private void ShowColumnMenu(Point location)
         {
             HitTestInfo hit = HitTest(location.X, location.Y);
-            if (hit.Type == DataGridViewHitTestType.ColumnHeader && View != null)
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader && View != null && View.OptionsMenu.EnableColumnMenu)
             {
-                if (View.OptionsMenu.EnableColumnMenu)
-                {
-                    ColumnMenu((GridColumn)Columns[hit.ColumnIndex].Tag).Show(this, location);
-                }
-            }
-            else if (owner.ContextMenuStrip != null && ContextMenuStrip == null)
-            {
-                owner.ContextMenuStrip.Show(this, location);
+                ColumnMenu((GridColumn)Columns[hit.ColumnIndex].Tag).Show(this, location);
             }
         }
+
+        internal bool IsOverHeader(Point screenPoint)
+        {
+            Point p = PointToClient(screenPoint);
+            return HitTest(p.X, p.Y).Type == DataGridViewHitTestType.ColumnHeader;
+        }
+
+        #region Editing
+
+        /// <summary>A click on an editable cell: a check box toggles, a list opens its items, and a
+        /// text cell that was already current gets a text box.</summary>
+        private void StartEdit(int row, DataGridViewColumn boxColumn, bool wasCurrent)
+        {
+            GridColumn column = boxColumn.Tag as GridColumn;
+            if (column == null || !View.CanEdit(column))
+            {
+                return;
+            }
+            if (boxColumn is DataGridViewCheckBoxColumn)
+            {
+                View.SetRowCellValue(row, column, !(bool)View.BoxCellValue(row, boxColumn));
+            }
+            else if (boxColumn is DataGridViewComboBoxColumn)
+            {
+                ShowList(row, boxColumn, (RepositoryItemComboBox)column.ColumnEdit);
+            }
+            else if (wasCurrent)
+            {
+                BeginTextEdit(row, boxColumn, null);
+            }
+        }
+
+        private void ShowList(int row, DataGridViewColumn boxColumn, RepositoryItemComboBox repository)
+        {
+            Rectangle cell = GetCellDisplayRectangle(boxColumn.Index, row, false);
+            ContextMenuStrip list = new ContextMenuStrip();
+            list.ShowImageMargin = false;
+            list.Font = DefaultCellStyle.Font;
+            object current = View.GetRowCellValue(row, (GridColumn)boxColumn.Tag);
+            foreach (object item in repository.Items)
+            {
+                object chosen = item;
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(Convert.ToString(item), null, (s, e) =>
+                {
+                    View.BoxComboSelected(boxColumn, chosen);
+                    View.SetRowCellValue(row, (GridColumn)boxColumn.Tag, chosen);
+                });
+                menuItem.Checked = Equals(item, current);
+                list.Items.Add(menuItem);
+            }
+            list.MinimumSize = new Size(cell.Width, 0);
+            list.Closed += (s, e) => BeginInvoke(new Action(list.Dispose));
+            list.Show(this, new Point(cell.Left, cell.Bottom));
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F2 && CurrentCell != null && View != null && !(Columns[CurrentCell.ColumnIndex] is DataGridViewCheckBoxColumn))
+            {
+                GridColumn column = Columns[CurrentCell.ColumnIndex].Tag as GridColumn;
+                if (column != null && View.CanEdit(column))
+                {
+                    if (Columns[CurrentCell.ColumnIndex] is DataGridViewComboBoxColumn)
+                    {
+                        ShowList(CurrentCell.RowIndex, Columns[CurrentCell.ColumnIndex], (RepositoryItemComboBox)column.ColumnEdit);
+                    }
+                    else
+                    {
+                        BeginTextEdit(CurrentCell.RowIndex, Columns[CurrentCell.ColumnIndex], null);
+                    }
+                    e.Handled = true;
+                    return;
+                }
+            }
+            base.OnKeyDown(e);
+        }
+
+        private void BeginTextEdit(int row, DataGridViewColumn boxColumn, string text)
+        {
+            Rectangle cell = GetCellDisplayRectangle(boxColumn.Index, row, false);
+            if (cell.Width <= 0)
+            {
+                return;
+            }
+            object value = View.GetRowCellValue(row, (GridColumn)boxColumn.Tag);
+            editRow = row;
+            editColumn = boxColumn;
+            editBox.Font = DefaultCellStyle.Font;
+            editBox.Text = text ?? (value == null || value is DBNull ? "" : Convert.ToString(value));
+            editBox.Bounds = cell;
+            editBox.Visible = true;
+            editBox.Focus();
+            editBox.SelectAll();
+        }
+
+        private void EditBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
+            {
+                EndTextEdit(e.KeyCode == Keys.Enter);
+                Focus();
+                e.Handled = e.SuppressKeyPress = true;
+            }
+        }
+
+        /// <summary>Posts (or drops) the text box's value and hides it.</summary>
+        internal void EndTextEdit(bool post)
+        {
+            if (editColumn == null)
+            {
+                return;
+            }
+            DataGridViewColumn column = editColumn;
+            editColumn = null;
+            editBox.Visible = false;
+            if (post && View != null)
+            {
+                View.SetRowCellValue(editRow, (GridColumn)column.Tag, editBox.Text);
+            }
+        }
+
+        #endregion
 
         private ContextMenuStrip ColumnMenu(GridColumn column)
         {

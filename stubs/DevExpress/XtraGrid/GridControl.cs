@@ -127,6 +127,25 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            if (ContextMenuStrip != null)
+            {
+                ContextMenuStrip.Opening -= ContextMenuStrip_Opening;
+                ContextMenuStrip.Opening += ContextMenuStrip_Opening;
+            }
+        }
+
+        /// <summary>A column header shows the column menu instead of the control's menu.</summary>
+        private void ContextMenuStrip_Opening(object sender, CancelEventArgs e)
+        {
+            if (View != null && View.OptionsMenu.EnableColumnMenu && Box.IsOverHeader(MousePosition))
+            {
+                e.Cancel = true;
+            }
+        }
+
         internal void RaiseMouseDown(MouseEventArgs e)
         {
             OnMouseDown(e);

@@ -58,6 +58,7 @@ namespace DevExpress.XtraGrid
             CheckedListBoxControl list = new CheckedListBoxControl();
             list.Dock = DockStyle.Fill;
             list.IntegralHeight = false;
+            list.Font = view.GridControl.Box.DefaultCellStyle.Font;
             list.Items.Add(SelectAll);
             for (int i = 0; i < edit.Items.Count; i++)
             {
@@ -135,6 +136,7 @@ namespace DevExpress.XtraGrid
                 Button ok = new Button { Text = "确定", DialogResult = DialogResult.OK, Left = 190, Top = 52, Width = 75 };
                 Button cancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Left = 275, Top = 52, Width = 75 };
                 dialog.Controls.AddRange(new Control[] { operation, value, ok, cancel });
+                dialog.ActiveControl = value;
                 dialog.AcceptButton = ok;
                 dialog.CancelButton = cancel;
                 if (dialog.ShowDialog(view.GridControl == null ? null : view.GridControl.FindForm()) != DialogResult.OK)

@@ -57,13 +57,8 @@ namespace DevExpress.XtraGrid
             {
                 return;
             }
-            if (!IsHandleCreated || InvokeRequired)
+            if (!IsHandleCreated)
             {
-                if (!InvokeRequired)
-                {
-                    View.CalculateSummaries();
-                    ApplyOptions();
-                }
                 return;
             }
             recalcPosted = true;

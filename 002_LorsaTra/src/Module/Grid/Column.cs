@@ -96,6 +96,11 @@ namespace LorsaTra.Module.Grid
     {
         public string Summary { get; set; }
         public string SummaryFormat { get; set; }
+
+        public ColumnSummary Copy()
+        {
+            return (ColumnSummary)this.MemberwiseClone();
+        }
     }
 
     /// <summary>

@@ -53,9 +53,10 @@ namespace LorsaTra.Module.Grid.ConfigForm
         private void AddPage(string name, object section)
         {
             TabPage page = new TabPage(GetText(name));
+            page.AutoScroll = true;
             TableLayoutPanel panel = new TableLayoutPanel();
-            panel.Dock = DockStyle.Fill;
-            panel.AutoScroll = true;
+            panel.Dock = DockStyle.Top;
+            panel.AutoSize = true;
             panel.ColumnCount = 2;
             panel.Padding = new Padding(10);
             panel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));

@@ -272,6 +272,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return text ?? "";
         }
 
+        internal bool CanEdit(GridColumn column)
+        {
+            return OptionsBehavior.Editable && column.OptionsColumn.AllowEdit;
+        }
+
+        /// <summary>Writes an edited value to the row, converted to the column's type, and raises
+        /// CellValueChanged when it changed.</summary>
         internal void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
             DataView v = view;
@@ -287,6 +294,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (!(stored is DBNull) && dataColumn.DataType != typeof(object) && !dataColumn.DataType.IsInstanceOfType(stored))
                 {
                     stored = dataColumn.DataType == typeof(string) ? stored.ToString() : Convert.ChangeType(stored, dataColumn.DataType, CultureInfo.CurrentCulture);
+                }
+                if (Equals(row[dataColumn], stored))
+                {
+                    return;
                 }
                 row[dataColumn] = stored;
             }
@@ -819,6 +830,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn column = (GridColumn)boxColumn.Tag;
             column.Width = boxColumn.Width;
             layoutDirty = false;
+            FitColumns(Box);
             if (ColumnWidthChanged != null)
             {
                 ColumnWidthChanged(this, new ColumnEventArgs(column));
@@ -874,10 +886,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     syncPosted = false;
                 }
-            }
-            else if (!box.InvokeRequired)
-            {
-                Sync();
             }
         }
 
@@ -990,10 +998,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 boxColumn.Name = column.FieldName;
                 boxColumn.HeaderText = column.Caption;
                 boxColumn.Width = Math.Max(column.Width, 5);
-                boxColumn.FillWeight = Math.Max(column.Width, 5);
                 boxColumn.MinimumWidth = 5;
                 boxColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
-                boxColumn.ReadOnly = !column.OptionsColumn.AllowEdit;
                 boxColumn.Visible = column.visibleIndex >= 0;
                 box.Columns.Add(boxColumn);
             }
@@ -1011,6 +1017,43 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     sorted.HeaderCell.SortGlyphDirection = sortDirection == ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
                 }
+            }
+        }
+
+        /// <summary>With ColumnAutoWidth the shown columns share the grid's width in proportion to
+        /// their Width.</summary>
+        internal void FitColumns(GridBox box)
+        {
+            if (!OptionsView.ColumnAutoWidth || box.InvokeRequired)
+            {
+                return;
+            }
+            List<DataGridViewColumn> shown = box.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+            bool scrollBar = box.Controls.OfType<VScrollBar>().Any(v => v.Visible);
+            int available = box.ClientSize.Width - (box.RowHeadersVisible ? box.RowHeadersWidth : 0) - (scrollBar ? SystemInformation.VerticalScrollBarWidth : 0) - 2;
+            int total = shown.Sum(c => Math.Max(((GridColumn)c.Tag).Width, 5));
+            if (shown.Count == 0 || available < shown.Count * 5)
+            {
+                return;
+            }
+            bool wasSyncing = syncing;
+            syncing = true;
+            try
+            {
+                int used = 0;
+                for (int i = 0; i < shown.Count; i++)
+                {
+                    int width = i == shown.Count - 1 ? available - used : Math.Max(5, Math.Max(((GridColumn)shown[i].Tag).Width, 5) * available / total);
+                    if (shown[i].Width != width)
+                    {
+                        shown[i].Width = Math.Max(5, width);
+                    }
+                    used += width;
+                }
+            }
+            finally
+            {
+                syncing = wasSyncing;
             }
         }
 
@@ -1035,8 +1078,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             box.RowHeadersVisible = OptionsView.ShowIndicator;
-            box.ReadOnly = !OptionsBehavior.Editable;
-            box.EditMode = DataGridViewEditMode.EditOnEnter;
             box.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             box.MultiSelect = OptionsSelection.MultiSelect;
             DataGridViewSelectionMode mode = OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
@@ -1044,11 +1085,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 box.SelectionMode = mode;
             }
-            DataGridViewAutoSizeColumnsMode autoSize = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
-            if (box.AutoSizeColumnsMode != autoSize)
-            {
-                box.AutoSizeColumnsMode = autoSize;
-            }
+            FitColumns(box);
             Font font = Appearance.Row.Font ?? GridControl.Font;
             box.DefaultCellStyle.Font = font;
             box.DefaultCellStyle.ForeColor = Opaque(Appearance.Row.ForeColor, SystemColors.ControlText);
@@ -1223,17 +1260,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return true;
             }
             return false;
-        }
-
-        /// <summary>An edited value from the DataGridView: written to the row, then CellValueChanged.</summary>
-        internal void BoxCellValuePushed(int row, DataGridViewColumn boxColumn, object value)
-        {
-            GridColumn column = (GridColumn)boxColumn.Tag;
-            if (boxColumn is DataGridViewCheckBoxColumn && value is CheckState)
-            {
-                value = (CheckState)value == CheckState.Checked;
-            }
-            SetRowCellValue(row, column, value);
         }
 
         /// <summary>A list-only combo editor in a cell: its choice is reported through the
