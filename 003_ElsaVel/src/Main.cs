@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using LorsaTra;
 using LorsaTra.Module.Grid;
-using LorsaTra.LogHandle;
-using LorsaTra.Trade.TradeStruct;
 using LorsaTra.Trade.KNMessage;
 using BralezaIPlugIn;
 using BralezaIPlugIn.IFactory;

@@ -2,13 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Braleza.Plugin.PlugView;
 
 using LorsaTra.Trade;
-using Braleza.Plugin.PlugModel;
-using Braleza.Plugin;
 using LorsaTra;
-using LorsaTra.Api;
 using BralezaIPlugIn.IFactory;
 namespace ZalnoVan
 {

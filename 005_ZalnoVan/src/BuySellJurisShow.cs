@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Braleza.Plugin.PlugView;
 
 using LorsaTra.Trade;
-using Braleza.Plugin.PlugModel;
-using Braleza.Plugin;
-using LorsaTra.Api;
 using BralezaIPlugIn.IFactory;
 using BralezaIPlugIn;
 using LorsaTra;

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using LorsaTra.Trade;
-using Braleza.Plugin.PlugModel;
-using Braleza.Plugin.PlugView;
-using Braleza.Plugin;
-using LorsaTra.Api;
 using BralezaIPlugIn.IFactory;
 using LorsaTra;
 using BralezaIPlugIn;

@@ -7,7 +7,6 @@ using BralezaIPlugIn;
 using BralezaIPlugIn.IFactory;
 using LorsaTra;
 using LorsaTra.Trade;
-using LorsaTra.Trade.Struct;
 using LorsaTra.Trade.KNMessage;
 using SolveLin.Properties;
 

@@ -6,7 +6,6 @@ using BralezaIPlugIn;
 using IFactory = BralezaIPlugIn.IFactory;
 using LorsaTra;
 using LorsaTra.Trade;
-using LorsaTra.SvrModule;
 using LorsaTra.Module.Login;
 using LorsaTra.Trade.KNMessage;
 using System.Resources;

@@ -41,7 +41,7 @@ namespace BraleTra.Properties {
         }
         
         /// <summary>
-        ///   查找类似 .\oem\selected.png 的本地化字符串。
+        ///   查找类似 oem/selected.png 的本地化字符串。
         /// </summary>
         internal static string img_selected {
             get {

@@ -68,6 +68,7 @@ namespace BralezaIPlugIn.IFactory
         int ReqQryProductRight(string userID, string productID);
         int ReqQryVolumeRight(string userID, string productID);
         int ReqQryProductVolumeLimitRight(string userID, string productID);
+        int ReqSetFundRight(string userID, double risk_rate, double dynamic_fund, bool bPermanent);
         int ReqSetFuncRight(string userID, string funcName, char funcType, string funcBody, string description, bool bPermanent);
         int ReqSetProductVolumeLimitRight(string userID, string productID, int positionNetVolume, int positionTotalVolume, int onceOpenVolume, char permanentFlag);
         int ReqSetSubProductRight(string userID, char operatorFlag, string productID, char instrumentType);

@@ -57,12 +57,12 @@ namespace DevExpress.XtraGrid
             {
                 return;
             }
-            if (!IsHandleCreated)
+            if (!owner.IsHandleCreated)
             {
                 return;
             }
             recalcPosted = true;
-            BeginInvoke(new Action(() =>
+            owner.BeginInvoke(new Action(() =>
             {
                 recalcPosted = false;
                 if (View != null)
