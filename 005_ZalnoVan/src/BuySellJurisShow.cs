@@ -7,6 +7,7 @@ using LorsaTra.Trade;
 using BralezaIPlugIn.IFactory;
 using BralezaIPlugIn;
 using LorsaTra;
+using UserControls = LorsaTra.UserControls;
 namespace ZalnoVan
 {
     public partial class BuySellJurisShow : Form

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using LorsaTra.Trade;
 using BralezaIPlugIn.IFactory;
 using LorsaTra;
+using UserControls = LorsaTra.UserControls;
 using BralezaIPlugIn;
 namespace ZalnoVan
 {

@@ -74,8 +74,10 @@ namespace TaldaFen
                 //
                 // 系统ToolStripMenuItem
                 //
-                系统ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            修改操作员密码ToolStripMenuItem,修改分账户密码ToolStripMenuItem});
+                // Add, not AddRange: under Mono items laid out by AddRange keep drawing on this
+                // drop-down after the shell moves them into another 系统 menu, and show blank there.
+                系统ToolStripMenuItem.DropDownItems.Add(修改操作员密码ToolStripMenuItem);
+                系统ToolStripMenuItem.DropDownItems.Add(修改分账户密码ToolStripMenuItem);
 
                 return 系统ToolStripMenuItem;
             }

@@ -391,6 +391,11 @@ namespace BrasaTo
             return KNTradeInterface.KNTradeApi.ReqQryProductVolumeLimitRight(userID, productID);
         }
 
+        public int ReqSetFundRight(string userID, double risk_rate, double dynamic_fund, bool bPermanent)
+        {
+            return KNTradeInterface.KNTradeApi.ReqSetFundRight(userID, risk_rate, dynamic_fund, bPermanent);
+        }
+
         public int ReqSetFuncRight(string userID, string funcName, char funcType, string funcBody, string description, bool bPermanent)
         {
             return KNTradeInterface.KNTradeApi.ReqSetFuncRight(userID, funcName, funcType, funcBody, description, bPermanent);

@@ -205,7 +205,9 @@ namespace BrasaTo
             try
             {
                 // The location is applied in Load rather than in the constructor, because the
-                // designer sets StartPosition to CenterScreen.
+                // designer sets StartPosition to CenterScreen. Mono centers after Load, so the
+                // position is made manual here first.
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = this._mainLocation;
                 this.Text = notifyIconMain.Text = "正在载入...";
 

@@ -19,6 +19,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LorsaTra.Trade;
+using KNMessage = LorsaTra.Trade.KNMessage;
 
 namespace VelraRix
 {

@@ -124,7 +124,9 @@ namespace ElsaLio
                 var menuitem = new ToolStripMenuItem();
                 menuitem.Text = "重置分帐户密码";
                 menuitem.Click += _toolstripmenuitem_Click;
-                item.DropDownItems.AddRange(new ToolStripItem[] {menuitem});
+                // Add, not AddRange: under Mono an item laid out by AddRange keeps drawing on this
+                // drop-down after the shell moves it into its own 系统 menu, and shows blank there.
+                item.DropDownItems.Add(menuitem);
                 return item;
             }
         }

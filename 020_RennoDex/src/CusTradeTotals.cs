@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LorsaTra;
-using LorsaTra.Business;
 using LorsaTra.Module.Grid;
 using LorsaTra.Module.Grid.ConfigForm;
 using LorsaTra.Trade;

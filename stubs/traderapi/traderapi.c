@@ -137,20 +137,17 @@ typedef struct Msg { struct Msg *next; int type; char user[16]; MsgLparam lp; Po
 static ApiCallBack callBack;
 static Msg *head, *tail;
 static pthread_mutex_t mq = PTHREAD_MUTEX_INITIALIZER;
-static pthread_cond_t cq = PTHREAD_COND_INITIALIZER;
+static pthread_cond_t cq = PTHREAD_COND_INITIALIZER; /* signalled when the thread ends */
 static pthread_t worker;
 static int running;
 
+/* The thread lives while messages wait and ends when the queue is empty; the next message
+   starts a new one. No thread outlives its work, so none holds up the runtime's shutdown. */
 static void *work(void *arg)
 {
 	pthread_mutex_lock(&mq);
-	while (running)
+	while (head)
 	{
-		if (!head)
-		{
-			pthread_cond_wait(&cq, &mq);
-			continue;
-		}
 		Msg *m = head;
 		head = m->next;
 		if (!head)
@@ -163,6 +160,8 @@ static void *work(void *arg)
 		free(m);
 		pthread_mutex_lock(&mq);
 	}
+	running = 0;
+	pthread_cond_broadcast(&cq);
 	pthread_mutex_unlock(&mq);
 	return arg;
 }
@@ -194,17 +193,16 @@ static Msg *message(int type, const char *user, const void *rec, size_t len, int
 static void post(Msg *m)
 {
 	pthread_mutex_lock(&mq);
-	if (!running)
-	{
-		running = 1;
-		pthread_create(&worker, NULL, work, NULL);
-	}
 	if (tail)
 		tail->next = m;
 	else
 		head = m;
 	tail = m;
-	pthread_cond_signal(&cq);
+	if (!running && pthread_create(&worker, NULL, work, NULL) == 0)
+	{
+		running = 1;
+		pthread_detach(worker);
+	}
 	pthread_mutex_unlock(&mq);
 }
 
@@ -942,18 +940,10 @@ EXPORT int ReqResetSubAccountPassword(const char *userID, const char *password)
 	return 0;
 }
 
-/* Ends the answering thread; messages not yet delivered are dropped. */
+/* Ends the answering thread: messages not yet delivered are dropped, the one being delivered
+   is finished. */
 EXPORT int destroyAndQuit(void)
 {
-	pthread_mutex_lock(&mq);
-	int was = running;
-	running = 0;
-	pthread_cond_signal(&cq);
-	pthread_mutex_unlock(&mq);
-	if (was && !pthread_equal(worker, pthread_self()))
-		pthread_join(worker, NULL);
-	else if (was)
-		pthread_detach(worker);
 	pthread_mutex_lock(&mq);
 	while (head)
 	{
@@ -963,6 +953,8 @@ EXPORT int destroyAndQuit(void)
 		free(m);
 	}
 	tail = NULL;
+	while (running && !pthread_equal(worker, pthread_self()))
+		pthread_cond_wait(&cq, &mq);
 	pthread_mutex_unlock(&mq);
 	return 0;
 }

@@ -80,12 +80,12 @@ namespace Tests.Traderapi
                 TSubAccountInfo info = (TSubAccountInfo)record[1];
                 Assert.Equal(0, Login(info.UserID, info.Password));
             }
+            Wait(() => HasPosition("AccountID='8001' and InstrumentID='cu2601' and Direction='Buy' and HedgeFlag='Speculation'"));
             Wait(() => { lock (DataMemory.OrderInfos) return DataMemory.OrderInfos.Values.Any(o => o.OrderField.InvestorID == "8002"); });
             lock (DataMemory.InvestorInfos)
             {
                 Assert.Equal("张三", DataMemory.InvestorInfos["8001"].InvestorName);
             }
-            Assert.True(HasPosition("AccountID='8001' and InstrumentID='cu2601' and Direction='Buy' and HedgeFlag='Speculation'"));
             Assert.True(DataMemory.AccountState["8002"]);
             Assert.True(DataMemory.OperJS[4]);
         }

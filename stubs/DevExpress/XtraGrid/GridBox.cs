@@ -22,6 +22,10 @@ namespace DevExpress.XtraGrid
         private int editRow = -1;
         private DataGridViewColumn editColumn;
         private DataGridViewCell cellAtMouseDown;
+        /// <summary>A header pressed for moving, and where.</summary>
+        private GridColumn pressedHeader;
+        private Point pressedAt;
+        private bool headerDragged;
 
         public GridBox(GridControl owner)
         {
@@ -141,6 +145,10 @@ namespace DevExpress.XtraGrid
             }
             GridColumn column = (GridColumn)Columns[e.ColumnIndex].Tag;
             Rectangle header = GetCellDisplayRectangle(e.ColumnIndex, -1, false);
+            if (headerDragged)
+            {
+                return;
+            }
             if (View.OptionsCustomization.AllowFilter && e.X >= header.Width - FilterButtonWidth)
             {
                 View.ShowFilterPopup(column, RectangleToScreen(header));
@@ -260,6 +268,18 @@ namespace DevExpress.XtraGrid
         {
             EndTextEdit(true);
             cellAtMouseDown = CurrentCell;
+            pressedHeader = null;
+            headerDragged = false;
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            if (e.Button == MouseButtons.Left && hit.Type == DataGridViewHitTestType.ColumnHeader && View != null && View.OptionsCustomization.AllowColumnMoving)
+            {
+                Rectangle header = GetCellDisplayRectangle(hit.ColumnIndex, -1, false);
+                if (e.X > header.Left + 4 && e.X < header.Right - 4)
+                {
+                    pressedHeader = Columns[hit.ColumnIndex].Tag as GridColumn;
+                    pressedAt = e.Location;
+                }
+            }
             if (View != null)
             {
                 View.BoxMouseDown(e);
@@ -270,7 +290,9 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            headerDragged = pressedHeader != null && Math.Abs(e.X - pressedAt.X) >= SystemInformation.DragSize.Width * 2;
             base.OnMouseUp(e);
+            MoveHeader(e.Location);
             if (View != null)
             {
                 View.BoxMouseUp(e);
@@ -343,6 +365,23 @@ namespace DevExpress.XtraGrid
             if (hit.Type == DataGridViewHitTestType.ColumnHeader && View != null && View.OptionsMenu.EnableColumnMenu)
             {
                 ColumnMenu((GridColumn)Columns[hit.ColumnIndex].Tag).Show(this, location);
+            }
+        }
+
+        /// <summary>A header dragged onto another header takes that column's place.</summary>
+        private void MoveHeader(Point location)
+        {
+            GridColumn moved = pressedHeader;
+            pressedHeader = null;
+            if (moved == null || View == null || !headerDragged)
+            {
+                return;
+            }
+            HitTestInfo hit = HitTest(location.X, Math.Min(location.Y, ColumnHeadersHeight - 2));
+            GridColumn target = hit.ColumnIndex >= 0 ? Columns[hit.ColumnIndex].Tag as GridColumn : null;
+            if (target != null && target != moved)
+            {
+                View.MoveColumn(moved, target.VisibleIndex);
             }
         }
 
@@ -472,6 +511,7 @@ namespace DevExpress.XtraGrid
         {
             GridView view = View;
             ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Font = ColumnHeadersDefaultCellStyle.Font;
             if (view.OptionsCustomization.AllowSort)
             {
                 menu.Items.Add("升序排序", null, (s, e) => Sort(column, ListSortDirection.Ascending));

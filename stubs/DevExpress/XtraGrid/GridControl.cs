@@ -175,6 +175,17 @@ namespace DevExpress.XtraGrid
             OnDragDrop(e);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // An undisposed popup would be finalized after the display is gone.
+            if (disposing && View != null && View.FilterDropDown != null)
+            {
+                View.FilterDropDown.Dispose();
+                View.FilterDropDown = null;
+            }
+            base.Dispose(disposing);
+        }
+
         void ISupportInitialize.BeginInit()
         {
         }

@@ -94,7 +94,14 @@ namespace DevExpress.XtraGrid
                 }
             };
 
+            // The previous list is disposed here rather than when it closes, because the dialog
+            // closes it from inside its own mouse handler.
+            if (view.FilterDropDown != null)
+            {
+                view.FilterDropDown.Dispose();
+            }
             ToolStripDropDown dropDown = new ToolStripDropDown();
+            view.FilterDropDown = dropDown;
             dropDown.Padding = Padding.Empty;
             ToolStripControlHost host = new ToolStripControlHost(form) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, Size = size };
             dropDown.Items.Add(host);
@@ -106,7 +113,6 @@ namespace DevExpress.XtraGrid
                 view.SetColumnFilter(column, chosen.Length == 0 || chosen.Length == valueItems.Count ? null : InFilter(column, chosen));
             };
             cancel.Click += (s, e) => dropDown.Close();
-            dropDown.Closed += (s, e) => dropDown.BeginInvoke(new Action(dropDown.Dispose));
             dropDown.Show(new Point(headerScreenBounds.Left, headerScreenBounds.Bottom));
             edit.RaisePopup(popup);
         }
@@ -119,6 +125,11 @@ namespace DevExpress.XtraGrid
         /// <summary>A dialog for one condition on a column; returns the filter, or null if cancelled.</summary>
         internal static string AskCondition(GridView view, GridColumn column)
         {
+            // The dialog takes the place of an open value list.
+            if (view.FilterDropDown != null && !view.FilterDropDown.IsDisposed)
+            {
+                view.FilterDropDown.Close();
+            }
             string[] names = { "等于", "不等于", "大于", "大于或等于", "小于", "小于或等于", "包含", "开头是" };
             string[] operators = { "=", "<>", ">", ">=", "<", "<=", "LIKE '*{0}*'", "LIKE '{0}*'" };
             using (Form dialog = new Form())

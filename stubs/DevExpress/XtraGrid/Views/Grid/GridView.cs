@@ -42,6 +42,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private bool layoutDirty = true;
         private bool syncing;
         private ComboBoxEdit cellCombo;
+        internal ToolStripDropDown FilterDropDown;
 
         public GridView()
         {
@@ -838,6 +839,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridControl.Footer.Invalidate();
         }
 
+        internal void MoveColumn(GridColumn column, int visibleIndex)
+        {
+            column.VisibleIndex = visibleIndex;
+            if (ColumnPositionChanged != null)
+            {
+                ColumnPositionChanged(this, EventArgs.Empty);
+            }
+        }
+
         internal void HideColumn(GridColumn column)
         {
             column.VisibleIndex = -1;
@@ -1078,7 +1088,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             box.RowHeadersVisible = OptionsView.ShowIndicator;
-            box.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             box.MultiSelect = OptionsSelection.MultiSelect;
             DataGridViewSelectionMode mode = OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
             if (box.SelectionMode != mode)
