@@ -126,15 +126,6 @@ namespace DevExpress.XtraEditors.Controls
             }
         }
 
-        public void Clear()
-        {
-            items.Clear();
-            if (Box != null)
-            {
-                Box.Items.Clear();
-            }
-        }
-
         internal void OnCheckStateSet(CheckedListBoxItem item)
         {
             int index = items.IndexOf(item);

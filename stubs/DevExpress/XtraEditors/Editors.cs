@@ -61,10 +61,6 @@ namespace DevExpress.XtraEditors
             Box.Dock = DockStyle.Fill;
             Box.TextChanged += (s, e) => OnTextChanged(e);
             Box.KeyDown += (s, e) => OnKeyDown(e);
-            Box.KeyPress += (s, e) => OnKeyPress(e);
-            Box.KeyUp += (s, e) => OnKeyUp(e);
-            Box.GotFocus += (s, e) => OnGotFocus(e);
-            Box.LostFocus += (s, e) => OnLostFocus(e);
             Controls.Add(Box);
             Size = new Size(100, 20);
         }

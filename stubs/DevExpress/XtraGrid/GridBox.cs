@@ -293,10 +293,6 @@ namespace DevExpress.XtraGrid
             headerDragged = pressedHeader != null && Math.Abs(e.X - pressedAt.X) >= SystemInformation.DragSize.Width * 2;
             base.OnMouseUp(e);
             MoveHeader(e.Location);
-            if (View != null)
-            {
-                View.BoxMouseUp(e);
-            }
             owner.RaiseMouseUp(e);
             if (e.Button == MouseButtons.Right)
             {
@@ -461,6 +457,22 @@ namespace DevExpress.XtraGrid
             base.OnKeyDown(e);
         }
 
+        /// <summary>Typing on an editable text cell starts editing it with the typed character.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (!char.IsControl(e.KeyChar) && CurrentCell != null && View != null && Columns[CurrentCell.ColumnIndex] is DataGridViewTextBoxColumn)
+            {
+                GridColumn column = Columns[CurrentCell.ColumnIndex].Tag as GridColumn;
+                if (column != null && View.CanEdit(column))
+                {
+                    BeginTextEdit(CurrentCell.RowIndex, Columns[CurrentCell.ColumnIndex], e.KeyChar.ToString());
+                    editBox.SelectionStart = editBox.Text.Length;
+                    e.Handled = true;
+                }
+            }
+        }
+
         private void BeginTextEdit(int row, DataGridViewColumn boxColumn, string text)
         {
             Rectangle cell = GetCellDisplayRectangle(boxColumn.Index, row, false);
@@ -537,6 +549,7 @@ namespace DevExpress.XtraGrid
                 menu.Items.Add("清除筛选", null, (s, e) =>
                 {
                     view.ColumnFilters.Clear();
+                    view.CheckedValues.Clear();
                     view.ApplyFilter();
                 });
             }

@@ -32,17 +32,13 @@ namespace DevExpress.XtraGrid
             // A new editor for every opening, so Popup handlers attached last time are gone.
             RepositoryItemCheckedComboBoxEdit edit = new RepositoryItemCheckedComboBoxEdit();
             List<object> values = view.DistinctValues(column);
-            string current;
-            view.ColumnFilters.TryGetValue(column, out current);
+            object[] current;
+            view.CheckedValues.TryGetValue(column, out current);
             HashSet<CheckedListBoxItem> valueItems = new HashSet<CheckedListBoxItem>();
             foreach (object value in values)
             {
                 CheckedListBoxItem item = new CheckedListBoxItem(value);
-                if (current != null && current == InFilter(column, new[] { value }))
-                {
-                    item.CheckState = CheckState.Checked;
-                }
-                else if (current != null && current.StartsWith(GridView.FieldRef(column.FieldName) + " IN (") && current.Contains(GridView.Literal(value)))
+                if (current != null && Array.IndexOf(current, value) >= 0)
                 {
                     item.CheckState = CheckState.Checked;
                 }
@@ -110,7 +106,12 @@ namespace DevExpress.XtraGrid
                 object[] chosen = Enumerable.Range(1, list.Items.Count - 1).Select(i => list.Items[i])
                     .Where(item => valueItems.Contains(item) && item.CheckState == CheckState.Checked).Select(item => item.Value).ToArray();
                 dropDown.Close();
-                view.SetColumnFilter(column, chosen.Length == 0 || chosen.Length == valueItems.Count ? null : InFilter(column, chosen));
+                bool all = chosen.Length == 0 || chosen.Length == valueItems.Count;
+                view.SetColumnFilter(column, all ? null : InFilter(column, chosen));
+                if (!all)
+                {
+                    view.CheckedValues[column] = chosen;
+                }
             };
             cancel.Click += (s, e) => dropDown.Close();
             dropDown.Show(new Point(headerScreenBounds.Left, headerScreenBounds.Bottom));

@@ -187,16 +187,13 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        internal GridHitInfo(int rowHandle, GridColumn column, bool inFooter)
+        internal GridHitInfo(int rowHandle, GridColumn column)
         {
             RowHandle = rowHandle;
             Column = column;
-            InFooter = inFooter;
         }
 
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
-        public bool InFooter { get; private set; }
-        public bool InRow { get { return RowHandle >= 0; } }
     }
 }

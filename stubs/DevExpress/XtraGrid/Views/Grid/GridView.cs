@@ -33,6 +33,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private string activeFilter = "";
         /// <summary>Filters set from the column filter popups, by column.</summary>
         internal readonly Dictionary<GridColumn, string> ColumnFilters = new Dictionary<GridColumn, string>();
+        /// <summary>The values checked in a column's filter list, when that list set its filter.</summary>
+        internal readonly Dictionary<GridColumn, object[]> CheckedValues = new Dictionary<GridColumn, object[]>();
         private GridColumn sortColumn;
         private ListSortDirection sortDirection;
         private DataRow focusedRow;
@@ -95,7 +97,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CustomSummaryExistEventHandler CustomSummaryExists;
         public event FilterPopupCheckedListBoxEventHandler ShowFilterPopupCheckedListBox;
         public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
         public event MouseEventHandler MouseMove;
 
         internal GridBox Box
@@ -242,11 +243,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 return null;
             }
-        }
-
-        public object GetFocusedRowCellValue(GridColumn column)
-        {
-            return column == null ? null : GetFocusedRowCellValue(column.FieldName);
         }
 
         /// <summary>The text a cell shows: the default text, then CustomColumnDisplayText.</summary>
@@ -544,18 +540,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridBox box = Box;
             if (box == null)
             {
-                return new GridHitInfo(InvalidRowHandle, null, false);
+                return new GridHitInfo(InvalidRowHandle, null);
             }
             EnsureSynced();
             Point p = box.PointToClient(GridControl.PointToScreen(point));
             if (!box.ClientRectangle.Contains(p))
             {
-                return new GridHitInfo(InvalidRowHandle, GridControl.Footer.ColumnAt(point), GridControl.Footer.Visible && GridControl.Footer.Bounds.Contains(point));
+                return new GridHitInfo(InvalidRowHandle, null);
             }
             DataGridView.HitTestInfo hit = box.HitTest(p.X, p.Y);
             GridColumn column = hit.ColumnIndex >= 0 ? box.Columns[hit.ColumnIndex].Tag as GridColumn : null;
             int row = hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader ? hit.RowIndex : InvalidRowHandle;
-            return new GridHitInfo(row, column, false);
+            return new GridHitInfo(row, column);
         }
 
         #endregion
@@ -659,6 +655,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal void SetColumnFilter(GridColumn column, string filter)
         {
+            CheckedValues.Remove(column);
             if (string.IsNullOrEmpty(filter))
             {
                 ColumnFilters.Remove(column);
@@ -1298,14 +1295,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (MouseDown != null)
             {
                 MouseDown(this, e);
-            }
-        }
-
-        internal void BoxMouseUp(MouseEventArgs e)
-        {
-            if (MouseUp != null)
-            {
-                MouseUp(this, e);
             }
         }
 
