@@ -387,8 +387,7 @@ static void now(char *hms, char *day)
 /* ---- records sent ---- */
 static void sendFund(Account *a)
 {
-	FundField f;
-	memset(&f, 0, sizeof(f));
+	FundField f = { 0 };
 	copy(f.TradingAccountField.AccountID, a->id, sizeof(f.TradingAccountField.AccountID));
 	f.TradingAccountField.Commission = a->commission;
 	f.TotayDynamicFund = dynamicFund(a);
@@ -621,8 +620,7 @@ EXPORT int LoginOperator(char role, const char *address, const char *username, c
 		post(message(M_SUBACCOUNT, username, NULL, 0, 1, "操作员或密码错误", 1));
 	for (int i = 0; o && i < naccs; i++)
 	{
-		TSubAccountInfo info;
-		memset(&info, 0, sizeof(info));
+		TSubAccountInfo info = { 0 };
 		copy(info.UserID, accs[i].id, sizeof(info.UserID));
 		copy(info.Password, accs[i].pwd, sizeof(info.Password));
 		post(message(M_SUBACCOUNT, username, &info, sizeof(info), 0, "", i == naccs - 1));
@@ -657,15 +655,13 @@ EXPORT int ReqUserLogin(int apiType, const char *addr, const char *username, con
 	copy(login.CZCETime, login.SHFETime, 9);
 	copy(login.FFEXTime, login.SHFETime, 9);
 	answer(M_LOGIN, a->id, &login, sizeof(login));
-	InvestorField investor;
-	memset(&investor, 0, sizeof(investor));
+	InvestorField investor = { 0 };
 	copy(investor.InvestorID, a->id, sizeof(investor.InvestorID));
 	copy(investor.InvestorName, a->name, sizeof(investor.InvestorName));
 	answer(M_INVESTOR, a->id, &investor, sizeof(investor));
 	for (int i = 0; i < nins; i++)
 	{
-		InstrumentField f;
-		memset(&f, 0, sizeof(f));
+		InstrumentField f = { 0 };
 		copy(f.InstrumentID, ins[i].id, sizeof(f.InstrumentID));
 		copy(f.ProductID, ins[i].product, sizeof(f.ProductID));
 		post(message(M_INSTRUMENT, a->id, &f, sizeof(f), 0, "", i == nins - 1));
@@ -775,8 +771,7 @@ EXPORT void AccountInvestorOffset(const char *UserID, char HedgeFlag, char Direc
 
 EXPORT int ReqSetFundRight(const char *userID, double risk_rate, double dynamic_fund, int bPermanent)
 {
-	FundRightField r;
-	memset(&r, 0, sizeof(r));
+	FundRightField r = { 0 };
 	copy(r.account, userID, sizeof(r.account));
 	r.risk_rate = risk_rate;
 	r.dynamic_fund = dynamic_fund;
@@ -787,8 +782,7 @@ EXPORT int ReqSetFundRight(const char *userID, double risk_rate, double dynamic_
 EXPORT int ReqSetVolumeRight(const char *userID, const char *productID, int order_open_volume, int trade_volume, int cancel_count,
 	int order_open_count, int bPermanent)
 {
-	VolumeRightField r;
-	memset(&r, 0, sizeof(r));
+	VolumeRightField r = { 0 };
 	copy(r.account, userID, sizeof(r.account));
 	copy(r.product_id, productID, sizeof(r.product_id));
 	r.order_open_volume = order_open_volume;
@@ -800,8 +794,7 @@ EXPORT int ReqSetVolumeRight(const char *userID, const char *productID, int orde
 EXPORT int ReqSetProductVolumeLimitRight(const char *userID, const char *productID, int positionNetVolume, int positionTotalVolume,
 	int onceOpenVolume, char permanentFlag)
 {
-	ProductVolumeLimitRightField r;
-	memset(&r, 0, sizeof(r));
+	ProductVolumeLimitRightField r = { 0 };
 	copy(r.account, userID, sizeof(r.account));
 	copy(r.product_id, productID, sizeof(r.product_id));
 	r.position_net_volume = positionNetVolume;
@@ -814,7 +807,7 @@ EXPORT int ReqSetProductVolumeLimitRight(const char *userID, const char *product
 /* operatorFlag '1' removes the account's right on the product, any other value grants it. */
 EXPORT int ReqSetSubProductRight(const char *userID, char operatorFlag, const char *productID, char instrumentType)
 {
-	ProductRightField r;
+	ProductRightField r = { 0 };
 	if (operatorFlag == '1')
 	{
 		int ret = -1;
@@ -832,7 +825,6 @@ EXPORT int ReqSetSubProductRight(const char *userID, char operatorFlag, const ch
 		pthread_mutex_unlock(&st);
 		return ret;
 	}
-	memset(&r, 0, sizeof(r));
 	copy(r.account, userID, sizeof(r.account));
 	copy(r.product_id, productID, sizeof(r.product_id));
 	r.instrument_type = instrumentType;
@@ -841,8 +833,7 @@ EXPORT int ReqSetSubProductRight(const char *userID, char operatorFlag, const ch
 
 EXPORT int ReqSetSubTradeRight(const char *userID, char nightForbid, int remain_forbid, char openFlag, char permanentFlag)
 {
-	BSOffsetRightField r;
-	memset(&r, 0, sizeof(r));
+	BSOffsetRightField r = { 0 };
 	copy(r.account, userID, sizeof(r.account));
 	r.night_forbid = nightForbid;
 	r.remain_forbid = remain_forbid;
@@ -854,8 +845,7 @@ EXPORT int ReqSetSubTradeRight(const char *userID, char nightForbid, int remain_
 EXPORT int ReqSetFuncRight(const char *userID, const char *funcName, char funcType, const char *funcBody, const char *description,
 	int bPermanent)
 {
-	FuncRightField r;
-	memset(&r, 0, sizeof(r));
+	FuncRightField r = { 0 };
 	copy(r.account, userID, sizeof(r.account));
 	copy(r.func_name, funcName, sizeof(r.func_name));
 	copy(r.func_body, funcBody, sizeof(r.func_body));
@@ -871,22 +861,6 @@ EXPORT int ReqQryProductRight(const char *userID, const char *ProductID) { retur
 EXPORT int ReqQrySubTradeRight(const char *userID) { return qryRight(&bsOffsetRights, userID, NULL); }
 EXPORT int ReqQryFuncRight(const char *userID) { return qryRight(&funcRights, userID, NULL); }
 EXPORT int ReqQryProductVolumeLimitRight(const char *userID, const char *ProductID) { return qryRight(&volumeLimitRights, userID, ProductID); }
-
-EXPORT int ReqQryMonitorRight(const char *userID, const char *operatorID)
-{
-	int ret = -1;
-	pthread_mutex_lock(&st);
-	load();
-	for (int i = 0; i < nops; i++)
-		if (operatorID && !strcmp(ops[i].id, operatorID))
-		{
-			MonitorRightRsp r = { ops[i].right };
-			answer(M_MONITORRIGHT, userID, &r, sizeof(r));
-			ret = 0;
-		}
-	pthread_mutex_unlock(&st);
-	return ret;
-}
 
 /* ---- passwords ---- */
 EXPORT int ReqModifyOperatorPassword(const char *userID, const char *operatorID, const char *passOrg, const char *passNew)

@@ -23,7 +23,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridView : BaseView
+    public class GridView : BaseView
     {
         /// <summary>The handle of "no row".</summary>
         internal const int InvalidRowHandle = int.MinValue;
@@ -38,6 +38,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private GridColumn sortColumn;
         private ListSortDirection sortDirection;
         private DataRow focusedRow;
+        /// <summary>The focused row FocusedRowChanged last reported.</summary>
+        private DataRow reportedRow;
         private int focusedIndex = InvalidRowHandle;
         private int lastRowCount, rowHeight = -1;
         private volatile bool updating, rowsDirty, syncPosted;
@@ -133,7 +135,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>Takes the grid control's data source; creates one column per table column when
-        /// the view has none, and keeps existing columns otherwise.</summary>
+        /// the view has none, and keeps existing columns otherwise. Assigning the bound table again
+        /// changes nothing.</summary>
         internal void Bind()
         {
             object source = GridControl == null ? null : GridControl.DataSource;
@@ -141,6 +144,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (newTable == null && source is DataView)
             {
                 newTable = ((DataView)source).Table;
+            }
+            if (newTable != null && newTable == table && Columns.Count > 0)
+            {
+                return;
             }
             SetView(newTable);
             if (newTable != null && Columns.Count == 0)
@@ -152,12 +159,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             ApplyFilter();
             ApplySort();
-            focusedRow = null;
             focusedIndex = RowCount > 0 ? 0 : InvalidRowHandle;
             focusedRow = focusedIndex >= 0 ? view[0].Row : null;
             layoutDirty = true;
             Sync();
-            RaiseFocusedRowChanged(InvalidRowHandle);
+            if (reportedRow != focusedRow)
+            {
+                RaiseFocusedRowChanged(InvalidRowHandle);
+            }
         }
 
         private void SetView(DataTable newTable)
@@ -230,6 +239,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public object GetFocusedRowCellValue(string fieldName)
         {
+            if (rowsDirty)
+            {
+                FindFocusedRow();
+            }
             DataRow row = focusedRow;
             try
             {
@@ -392,6 +405,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void RaiseFocusedRowChanged(int old)
         {
+            reportedRow = focusedRow;
             if (FocusedRowChanged != null)
             {
                 FocusedRowChanged(this, new FocusedRowChangedEventArgs(old, focusedIndex));
@@ -958,7 +972,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     RowCountChanged(this, EventArgs.Empty);
                 }
             }
-            if (oldFocus != focusedIndex)
+            if (reportedRow != focusedRow)
             {
                 RaiseFocusedRowChanged(oldFocus);
             }
