@@ -300,6 +300,8 @@ namespace Tests.Plugins
                 steps.Enqueue(On("SolveLin.FrmMain", f => { Type(f, "txtpassword", "888888"); Press(f, "btnUnlock"); }));
                 trayClick();
                 Assert.True(shell.Visible);
+                // Off again on the UI thread: its balloon window left to the finalizers hangs the run's end.
+                tray.Visible = false;
             }));
         }
 

@@ -16,9 +16,16 @@ using Xunit;
 
 namespace Tests.Shell
 {
-    // The shell shares DataMemory and the plug-in manager with every other test: it runs alone, after them.
+    // The shell shares DataMemory and the plug-in manager with every other test: it runs alone,
+    // after them, and takes its plug-in and window away at the end.
     [CollectionDefinition("Shell", DisableParallelization = true)]
-    public class ShellCollection { }
+    public class ShellCollection : ICollectionFixture<ShellCollection>, IDisposable
+    {
+        public void Dispose()
+        {
+            ShellTests.End();
+        }
+    }
 
     /// <summary>
     /// 011's MainForm on its CallBack, shown from the test folder (which holds the program
@@ -85,6 +92,21 @@ namespace Tests.Shell
             Until(() => Menu("系统") != null);
         }
 
+        internal static void End()
+        {
+            if (ui != null)
+            {
+                ui.Invoke(new Action(() =>
+                {
+                    plate.Subscription().ForEach(i => PlugInManages.PluginManager.Plugins.Remove(i, plate));
+                    PlugInManages.PluginManager.Plugins.AllPlugins.Remove(plate.PlugInName);
+                    form.Dispose();
+                    ui.Dispose();
+                    Application.ExitThread();
+                }));
+            }
+        }
+
         static void Until(Func<bool> done)
         {
             for (int i = 0; i < 100 && !done(); i++)
@@ -127,6 +149,10 @@ namespace Tests.Shell
                 titleCallBack.AddAlarmMsg = new AlarmInfo { A_PlugInName = "ElsaVel", A_Account = "S1", A_Mark = "S1connected" };
                 Assert.EndsWith("在线账户：" + Online() + "  监控账户：3", title.Text);
                 title.Dispose();
+                lock (DataMemory.AccountState)
+                {
+                    DataMemory.AccountState.Remove("S1");
+                }
             });
         }
 
