@@ -37,7 +37,7 @@ run_tests() {
   runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
   cd "$ROOT/tests/bin/Debug"
   local rc=0
-  xvfb-run -a mono "$runner" Tests.dll -xml "$ROOT/tests/bin/results.xml" || rc=$?
+  timeout 1800 xvfb-run -a mono "$runner" Tests.dll -xml "$ROOT/tests/bin/results.xml" || rc=$?
   python3 - "$ROOT/tests/bin/results.xml" <<'PY' || true
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find('assembly')
