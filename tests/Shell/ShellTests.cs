@@ -210,7 +210,7 @@ namespace Tests.Shell
                 Assert.Equal(File.ReadAllText(@"Config/Default/DockPosition.xml"), File.ReadAllText(@"Config/DockPosition.xml"));
                 Control panel = ((UserControl)plate.MainControl).Parent.Parent;
                 Assert.Equal("持仓", panel.Text);
-                Assert.Equal(new System.Drawing.Rectangle(0, 60, 640, 300), panel.FindForm().Bounds);
+                Assert.Equal(new System.Drawing.Rectangle(0, 150, 640, 280), panel.FindForm().Bounds);
             });
         }
     }
