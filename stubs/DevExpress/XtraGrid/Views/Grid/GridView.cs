@@ -572,13 +572,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region Filter and sort
 
-        /// <summary>A filter in criteria syntax ("[Field] = 'x' And ..."); "" shows all rows.</summary>
+        /// <summary>A filter in criteria syntax ("[Field] = 'x' And ..."); it replaces the view's
+        /// whole filter, the column filters too, so "" shows all rows.</summary>
         public string ActiveFilterString
         {
             get { return activeFilter; }
             set
             {
                 activeFilter = value ?? "";
+                ColumnFilters.Clear();
+                CheckedValues.Clear();
                 ApplyFilter();
             }
         }
