@@ -73,10 +73,13 @@ namespace Tests.Grids
                 }
             }
             string folder = Path.Combine(Path.GetTempPath(), "grids-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "Config/Default"));
-            foreach (string file in Directory.GetFiles(Path.Combine(PluginDir, "../Config/Default")))
+            foreach (string dir in new[] { "Config/Default", "oem" })
             {
-                File.Copy(file, Path.Combine(folder, "Config/Default", Path.GetFileName(file)));
+                Directory.CreateDirectory(Path.Combine(folder, dir));
+                foreach (string file in Directory.GetFiles(Path.Combine(PluginDir, "..", dir)))
+                {
+                    File.Copy(file, Path.Combine(folder, dir, Path.GetFileName(file)));
+                }
             }
             ui.Invoke(new Action(() =>
             {
@@ -496,7 +499,7 @@ namespace Tests.Grids
                     Press(f, "simplebConfirm");
                 }));
                 Until(() => "★★".Equals(v.GetRowCellValue(Holding(v, "8001", "cu2601"), "Alarm")));
-                Assert.Equal(Color.Yellow, Style(p, Holding(v, "8001", "cu2601"), "总持仓").BackColor);
+                Assert.Equal(Color.Yellow.ToArgb(), Style(p, Holding(v, "8001", "cu2601"), "总持仓").BackColor.ToArgb());
                 Assert.Equal("", v.GetRowCellValue(Holding(v, "8001", "rb2601"), "Alarm"));
                 Until(() => Row(View(log), r => r("AccountID") == "8001" && r("Content").StartsWith("cu2601") && r("Content").Contains("[总持仓=")) >= 0);
                 Assert.Equal(2, DataMemory.AlarmLevel);
@@ -528,7 +531,7 @@ namespace Tests.Grids
                     On("LorsaTra.Module.Grid.ConfigForm.FrmStyleConfig", f => Press(f, "simplebConfirm")));
                 Menu(p, "列头设置", On("LorsaTra.Module.Grid.ConfigForm.FrmColumnConfig", f => { Press(f, "btnDown"); Press(f, "btnConfirm"); }));
                 Menu(p, "自定义列",
-                    On("LorsaTra.Module.Grid.ConfigForm.FrmParam", f => Press(f, "simplebAddExpert")),
+                    On("LorsaTra.Module.Grid.ConfigForm.FrmParam", f => { Find<TabControl>(f, "tbcFundsParam").SelectedIndex = 1; Press(f, "simplebAddExpert"); }),
                     On("LorsaTra.Module.Grid.ConfigForm.FrmExpertParam", f =>
                     {
                         Find<Control>(f, "txtFundsParamName").Text = "双倍持仓";
@@ -542,7 +545,7 @@ namespace Tests.Grids
                     int row = Holding(v(), "8001", "cu2601");
                     string formula = Enumerable.Range(0, v().Columns.Count).Select(i => v().Columns[i]).Single(c => c.Caption == "双倍持仓").FieldName;
                     Assert.Equal(2 * Cell(v(), row, "TotalVolume"), Cell(v(), row, formula));
-                    Assert.Equal(Color.Blue, Style(p, row, "账户").ForeColor);
+                    Assert.Equal(Color.Blue.ToArgb(), Style(p, row, "账户").ForeColor.ToArgb());
                     Assert.True(v().Columns["AccountName"].VisibleIndex < v().Columns["AccountID"].VisibleIndex);
                     Unload(p);
                     p = Load("BrariRia");
@@ -560,14 +563,14 @@ namespace Tests.Grids
                 IPlugIn totals = Load("RennoDex");
                 GridView d = View(details), t = View(totals);
                 Func<string, double> total = offset => Cell(t, Row(t, r => r("AccountID") == "8002" && r("InstrumentID") == "rb2601" && r("OffsetFlag") == offset), "Volume");
-                Until(() => { lock (DataMemory.TradeDetailInfos) return d.RowCount == DataMemory.TradeDetailInfos.Count; });
+                Until(() => { lock (DataMemory.TradeDetailInfos) lock (DataMemory.TradeTotalInfos) return d.RowCount == DataMemory.TradeDetailInfos.Count && t.RowCount == DataMemory.TradeTotalInfos.Count; });
                 int trades = d.RowCount;
-                double opened = total("开仓"), closed = total("平仓");
+                double opened = total("开仓"), closed = total("平今");
                 Trade("8002", "rb2601", '0', "0", 1);
                 Trade("8002", "rb2601", '1', "3", 1);
                 Until(() => d.RowCount == trades + 2);
                 Assert.True(Row(d, r => r("AccountID") == "8002" && r("InstrumentID") == "rb2601" && r("AccountName") == "李四") >= 0);
-                Until(() => total("开仓") == opened + 1 && total("平仓") == closed + 1);
+                Until(() => total("开仓") == opened + 1 && total("平今") == closed + 1);
                 Unload(details);
                 Unload(totals);
             });
