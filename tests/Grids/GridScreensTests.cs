@@ -51,6 +51,7 @@ namespace Tests.Grids
         static DockManager docks;
         static readonly Queue<Func<Form, bool>> steps = new Queue<Func<Form, bool>>();
         static readonly List<string> boxes = new List<string>();
+        static readonly string DayLog = Path.Combine(Application.StartupPath, "Log", "log_admin_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xml");
 
         static void Ui(Action act)
         {
@@ -81,6 +82,8 @@ namespace Tests.Grids
                     File.Copy(file, Path.Combine(folder, dir, Path.GetFileName(file)));
                 }
             }
+            // 007 keeps the day's alarms beside the running program (here the test runner).
+            bool logged = File.Exists(DayLog);
             ui.Invoke(new Action(() =>
             {
                 string old = Environment.CurrentDirectory;
@@ -94,6 +97,10 @@ namespace Tests.Grids
                 {
                     Environment.CurrentDirectory = old;
                     Directory.Delete(folder, true);
+                    if (!logged)
+                    {
+                        File.Delete(DayLog);
+                    }
                 }
             }));
         }
@@ -154,6 +161,9 @@ namespace Tests.Grids
             dp.Text = p.Description;
             dp.Controls.Add((Control)p.MainControl);
             p.PushData(KNApiEnumMsgType.PluginCallStyle, dp);
+            // Big enough that no row or first column has to be scrolled to (Mono's scrolling can
+            // wait for ever on an X event that another test's UI thread took).
+            dp.FindForm().Bounds = new Rectangle(0, 0, 1260, 1000);
             Application.DoEvents();
             return p;
         }
@@ -202,19 +212,7 @@ namespace Tests.Grids
             return (GridView)Grid(p).MainView;
         }
 
-        // The first row (handle) whose cell holds the value, or -1.
-        static int Row(GridView v, string field, object value)
-        {
-            for (int i = 0; i < v.RowCount; i++)
-            {
-                if (Equals(Convert.ToString(v.GetRowCellValue(i, field)), Convert.ToString(value)))
-                {
-                    return i;
-                }
-            }
-            return -1;
-        }
-
+        // The first row (handle) whose cells (as text, by field) match, or -1.
         static int Row(GridView v, Func<Func<string, string>, bool> match)
         {
             for (int i = 0; i < v.RowCount; i++)
@@ -226,6 +224,11 @@ namespace Tests.Grids
                 }
             }
             return -1;
+        }
+
+        static int Row(GridView v, string field, string value)
+        {
+            return Row(v, r => r(field) == value);
         }
 
         static int Holding(GridView v, string account, string instrument)
@@ -242,7 +245,7 @@ namespace Tests.Grids
         {
             Array.ForEach(answers, steps.Enqueue);
             act();
-            Until(() => steps.Count == 0, -steps.Count);
+            Until(() => steps.Count == 0);
             Application.DoEvents();
         }
 
@@ -323,7 +326,6 @@ namespace Tests.Grids
             DataGridViewCellStyle style = null;
             DataGridViewCellFormattingEventHandler take = (s, e) => { if (e.RowIndex == row && e.ColumnIndex == column) style = e.CellStyle; };
             box.CellFormatting += take;
-            box.FirstDisplayedScrollingColumnIndex = column;
             box.Refresh();
             box.CellFormatting -= take;
             return style;
@@ -360,6 +362,7 @@ namespace Tests.Grids
                 Unload(p);
             });
         }
+
         [Fact]
         public void OrdersGridFiltersSortsFormatsSumsAndItsMenuShowsAllFitsAndExports()
         {
@@ -579,8 +582,6 @@ namespace Tests.Grids
         [Fact]
         public void AlarmLogKeepsTheDaysAlarmsInItsFileAndShowsThemAfterARestart()
         {
-            string file = Path.Combine(Application.StartupPath, "Log", "log_admin_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xml");
-            bool existed = File.Exists(file);
             Ui(() =>
             {
                 string content = "测试报警 " + Guid.NewGuid().ToString("N");
@@ -589,16 +590,12 @@ namespace Tests.Grids
                 Until(() => Row(View(log), "Content", content) >= 0);
                 Assert.Equal("张三", View(log).GetRowCellValue(Row(View(log), "Content", content), "AccountName"));
                 Unload(log);
-                Assert.Contains(content, File.ReadAllText(file));
+                Assert.Contains(content, File.ReadAllText(DayLog));
 
                 log = Load("ZendeLix");
                 Until(() => Row(View(log), "Content", content) >= 0);
                 Unload(log);
             });
-            if (!existed)
-            {
-                File.Delete(file);
-            }
         }
     }
 }
