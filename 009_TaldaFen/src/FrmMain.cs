@@ -32,6 +32,11 @@ namespace TaldaFen
         private ComponentResourceManager resources;
 
         /// <summary>
+        /// The operator's new password while its change awaits the answer; null otherwise.
+        /// </summary>
+        private string newMainPassword = null;
+
+        /// <summary>
         /// Keyed by InvestorID. The sub-account dialog receives this same instance rather than a
         /// copy, so pushes and that dialog see the same entries.
         /// </summary>
@@ -157,6 +162,12 @@ namespace TaldaFen
                             // null, and the exception is only logged.
                             object[] objs = obj as object[];
 
+                            // The same answer comes for sub-account changes, which leave it null.
+                            string password = newMainPassword;
+                            newMainPassword = null;
+                            if (objs[0].ToString() == "0" && password != null)
+                                ICALLBACK.GetMainAccountInfos().MainPassword = password;
+
                             // Invoke blocks until the message box is closed on the owner form's
                             // thread.
                             FRM_MAIN.Invoke(new Action(() =>
@@ -213,6 +224,7 @@ namespace TaldaFen
 
                 // The request uses the first AccountMonitor entry's Account. An empty list throws
                 // here, and the exception is only logged.
+                newMainPassword = txtpassword.Text.Trim();
                 int ret = ICALLBACK.ReqModifyOperatorPassword(ICALLBACK.GetMainAccountInfos().AccountMonitor[0].Account, ICALLBACK.GetMainAccountInfos().MainAccount, txtoldpassword.Text.Trim(), txtpassword.Text.Trim());
 
                 ICALLBACK.KNLogsWrite(LogEnum.OPERATION, ICALLBACK.GetExchangeTime(), ICALLBACK.GetMainAccountInfos().MainAccount, string.Concat("ModifyOperatorPassword：<Account=", ICALLBACK.GetMainAccountInfos().AccountMonitor[0].Account, "><MainAccount=", ICALLBACK.GetMainAccountInfos().MainAccount, "><OldPassword=", "******", "><Password=", "******", "><ReqModifyOperatorPassword=", ret, ">"));
@@ -223,6 +235,7 @@ namespace TaldaFen
                 }
                 else
                 {
+                    newMainPassword = null;
                     MessageBox.Show(resources.GetString("msg_ModifyNoSuccess"), resources.GetString("msg_FormTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     // Returning here keeps the dialog open with the typed values intact so the
                     // user can retry.

@@ -137,7 +137,15 @@ namespace BrasaTo
 
         public PlugInConfig AllGridStyle
         {
-            set { this.allGridStyle = value; }
+            set
+            {
+                this.allGridStyle = value;
+                // Every grid plug-in the program has loaded takes the style and saves it.
+                foreach (AvailablePlugin plugin in PlugInManages.PluginManager.Plugins.AllPlugins.Values)
+                {
+                    (plugin.Instance as IPlate)?.set_AppiontStyle(value);
+                }
+            }
         }
 
         public SystemSetting Setting

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LorsaTra;
+using LorsaTra.Module.Grid;
 using LorsaTra.Trade.KNMessage;
 
 namespace BralezaIPlugIn
@@ -40,6 +41,8 @@ namespace BralezaIPlugIn
     /// <summary>A plug-in shown in a dock panel of the shell.</summary>
     public interface IPlate : IPlugIn
     {
+        /// <summary>Applies the style sections to the plug-in's grid and saves its config.</summary>
+        void set_AppiontStyle(PlugInConfig plugin);
     }
 
     /// <summary>A plug-in whose control becomes the shell's status bar.</summary>

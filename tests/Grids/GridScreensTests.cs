@@ -558,6 +558,30 @@ namespace Tests.Grids
         }
 
         [Fact]
+        public void StyleForAllGridsReachesEveryLoadedGridAndIsKeptAcrossARestart()
+        {
+            Ui(() =>
+            {
+                string[] names = { "VelraRix", "BrariRia" };
+                IPlugIn[] grids = names.Select(Load).ToArray();
+                Func<IPlugIn, int> colour = g => Style(g, 0, "账户").ForeColor.ToArgb();
+                Until(() => grids.All(g => View(g).RowCount > 0));
+                Menu(grids[0], "样式设置",
+                    On("LorsaTra.Module.Grid.ConfigForm.FrmStyleConfig", f => Press(f, "ContentStyle_ForeColor")),
+                    Common<ColorDialog>(d => d.Color = Color.Blue),
+                    On("LorsaTra.Module.Grid.ConfigForm.FrmStyleConfig", f => { Find<CheckBox>(f, "cbUpdateAll").Checked = true; Press(f, "simplebConfirm"); }));
+                int[] seen = grids.Select(colour).ToArray();
+                Array.ForEach(grids, Unload);
+                // The restart: each grid reads its own saved config.
+                grids = names.Select(Load).ToArray();
+                Until(() => grids.All(g => View(g).RowCount > 0));
+                seen = seen.Concat(grids.Select(colour)).ToArray();
+                Array.ForEach(grids, Unload);
+                Assert.All(seen, c => Assert.Equal(Color.Blue.ToArgb(), c));
+            });
+        }
+
+        [Fact]
         public void TradeDetailsAndTotalsShowNewTrades()
         {
             Ui(() =>

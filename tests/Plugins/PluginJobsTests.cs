@@ -332,17 +332,18 @@ namespace Tests.Plugins
         [Fact]
         public void OperatorAndSubAccountPasswordsChangeAfterTheFormChecks()
         {
-            // New passwords equal to the old ones keep the sample logins of the other tests valid.
+            // The operator's password is put back at the end, for the sample logins of the other tests.
             Ui(() => With("TaldaFen.dll", "TaldaFen", p =>
             {
                 Click(Item("系统", "修改风控员密码"),
-                    On("TaldaFen.FrmMain", f => { Type(f, "txtoldpassword", "000000", "txtpassword", "888888", "txtvalidpassword", "888888"); Press(f, "btnApply"); }),
+                    On("TaldaFen.FrmMain", f => { Type(f, "txtoldpassword", "000000", "txtpassword", "654321", "txtvalidpassword", "654321"); Press(f, "btnApply"); }),
                     Box,
                     On("TaldaFen.FrmMain", f => { Type(f, "txtoldpassword", "888888"); Press(f, "btnApply"); }),
                     Box, Box);
                 Assert.Equal("原密码错误！", boxes[0]);
                 // The request's own box and the reply, in either order.
                 Assert.Equal(new[] { "密码修改成功！", "修改密码请求已发送！" }.OrderBy(s => s), boxes.Skip(1).OrderBy(s => s));
+                Assert.Equal("654321", callBack.GetMainAccountInfos().MainPassword);
 
                 boxes.Clear();
                 Click(Item("系统", "修改分账户密码"),
@@ -356,6 +357,12 @@ namespace Tests.Plugins
                     On("TaldaFen.FrmModifyUser", f => { Type(f, "txtvalidpassword", "222222"); Press(f, "btnApply"); }),
                     Box);
                 Assert.Equal(new[] { "两次输入的新密码不一致！", "密码修改成功！" }, boxes);
+                Assert.Equal("654321", callBack.GetMainAccountInfos().MainPassword);
+
+                Click(Item("系统", "修改风控员密码"),
+                    On("TaldaFen.FrmMain", f => { Type(f, "txtoldpassword", "654321", "txtpassword", "888888", "txtvalidpassword", "888888"); Press(f, "btnApply"); }),
+                    Box, Box);
+                Assert.Equal("888888", callBack.GetMainAccountInfos().MainPassword);
             }));
         }
 

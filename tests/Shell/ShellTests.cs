@@ -47,6 +47,7 @@ namespace Tests.Shell
             public void UnInitialize() { }
             public List<KNApiEnumMsgType> Subscription() { return new List<KNApiEnumMsgType> { KNApiEnumMsgType.DOLOCATE, KNApiEnumMsgType.OnRtnRiskMarketInfo }; }
             public void PushData(KNApiEnumMsgType MsgID, object obj) { lock (Got) Got.Add(obj); }
+            public void set_AppiontStyle(LorsaTra.Module.Grid.PlugInConfig plugin) { }
         }
 
         static Control ui;
