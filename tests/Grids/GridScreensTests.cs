@@ -538,7 +538,16 @@ namespace Tests.Grids
                     On("LorsaTra.Module.Grid.ConfigForm.FrmExpertParam", f =>
                     {
                         Find<Control>(f, "txtFundsParamName").Text = "双倍持仓";
-                        Find<TextBox>(f, "txtFormula").Text = "[总持仓]*2";
+                        // Built with clicks alone: each insertion goes in after the one before.
+                        ListBox usable = Find<ListBox>(f, "lbUsable");
+                        Action useTotal = () =>
+                        {
+                            usable.SelectedItem = "[总持仓]";
+                            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(usable, new object[] { EventArgs.Empty });
+                        };
+                        useTotal();
+                        Press(f, "btnAdd");
+                        useTotal();
                         Press(f, "simplebUse");
                     }),
                     On("LorsaTra.Module.Grid.ConfigForm.FrmParam", f => Press(f, "simplebUse")));

@@ -59,8 +59,11 @@ namespace LorsaTra.UserControls
 
         private void Insert(string text)
         {
+            int caret = this.txtFormula.SelectionStart + text.Length;
             this.txtFormula.SelectedText = text;
             this.txtFormula.Focus();
+            // Focus may select the whole text (Mono): the caret goes after the insertion.
+            this.txtFormula.Select(caret, 0);
         }
 
         private void lbUsable_DoubleClick(object sender, EventArgs e)

@@ -96,10 +96,22 @@ namespace DevExpress.XtraGrid
             e.ThrowException = false;
         }
 
-        /// <summary>Headers: the column's header alignment, and a filter button when filtering is on.</summary>
+        /// <summary>Headers: the column's header alignment, and a filter button when filtering is on.
+        /// Text cells: their text as Mono paints it, but clipped to the cell where the font is taller
+        /// than the row (Mono's own painting leaves out a line that does not fit).</summary>
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             base.OnCellPainting(e);
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewTextBoxColumn)
+            {
+                e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+                DataGridViewContentAlignment align = e.CellStyle.Alignment;
+                TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter | (align == DataGridViewContentAlignment.MiddleRight ? TextFormatFlags.Right : align == DataGridViewContentAlignment.MiddleCenter ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left);
+                bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, new Rectangle(e.CellBounds.Location, e.CellBounds.Size - new Size(2, 2)), selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, flags);
+                e.Handled = true;
+                return;
+            }
             if (e.RowIndex != -1 || e.ColumnIndex < 0 || View == null)
             {
                 return;

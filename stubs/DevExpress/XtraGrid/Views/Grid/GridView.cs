@@ -1214,7 +1214,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 catch (Exception)
                 {
                 }
-                Use(style, appearance, false);
+                Use(style, appearance, true);
                 if (appearance.TextOptions.HAlignment != HorzAlignment.Default)
                 {
                     alignment = appearance.TextOptions.HAlignment;
@@ -1250,6 +1250,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!appearance.BackColor.IsEmpty && appearance.BackColor.A > 0)
             {
                 style.BackColor = Color.FromArgb(255, appearance.BackColor);
+                if (selectedToo)
+                {
+                    style.SelectionBackColor = style.BackColor;
+                }
             }
             if (!appearance.ForeColor.IsEmpty && appearance.ForeColor.A > 0)
             {
