@@ -78,7 +78,7 @@ namespace App.Data.Ado
 
 		override public byte GetByte(int i)
 		{
-			if (((Recordset) recordset).Fields[i].Type != DataTypeEnum.adTinyInt)
+			if (((Recordset) recordset).Fields[i].Type != DataTypeEnum.adUnsignedTinyInt)
 			{
 				return Convert.ToByte(((Recordset) recordset).get_Collect(i));
 			}
@@ -210,11 +210,12 @@ namespace App.Data.Ado
 			switch(((Recordset) recordset).Fields[i].Type)
 			{
 				case DataTypeEnum.adSmallInt :
-				case DataTypeEnum.adTinyInt :
-					// A tiny-int field reports as sbyte in GetFieldType, so this unboxing cast to
-					// short expects the value to already be boxed as short and throws
-					// InvalidCastException otherwise.
+					// A small-int value is boxed as short, so it is unboxed directly.
 					return (short) ((Recordset) recordset).get_Collect(i);
+				case DataTypeEnum.adTinyInt :
+					// A tiny-int field reports as sbyte in GetFieldType; a boxed sbyte cannot be
+					// unboxed straight to short, so the value is converted instead.
+					return Convert.ToInt16(((Recordset) recordset).get_Collect(i));
 				case DataTypeEnum.adVariant :
 				{
 					object v = ((Recordset) recordset).get_Collect(i);
