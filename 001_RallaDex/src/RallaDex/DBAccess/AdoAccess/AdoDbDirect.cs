@@ -46,9 +46,10 @@ namespace RallaDex.DBAccess.AdoAccess
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal AdoDbDirect(Connection LocalConn)
         {
-            // The caller keeps ownership of the given connection, yet the finalizer releases it
-            // when this object is collected.
+            // The caller keeps ownership of the given connection, so the finalizer does not run
+            // for this object and never releases it.
             conn = LocalConn;
+            GC.SuppressFinalize(this);
 
         }
 
