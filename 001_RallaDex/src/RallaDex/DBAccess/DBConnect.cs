@@ -1302,6 +1302,10 @@ namespace RallaDex.DBAccess
                         // dropped, so "select a; select b;" yields 2 slots, not 3.
                         String[] sqlStrs = selectText.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                         DataTable[] dts = new DataTable[sqlStrs.Length];
+                        for (int i = 0; i < dts.Length; i++)
+                        {
+                            dts[i] = new DataTable();
+                        }
                         // This overload fills the given table array instead of the DataSet. Each
                         // table is then moved into the DataSet in order.
                         result = dbda.Fill(startIndex, maxRecords, dts);
