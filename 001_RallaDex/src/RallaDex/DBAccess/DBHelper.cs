@@ -289,7 +289,7 @@ namespace RallaDex.DBAccess
                         pName = pName.Substring(1);//pName去掉第一个字符型
                     fieldIndex = objEntity.GetIdxByField(pName);
                     if (fieldIndex >= 0)
-                        param.Value = objEntity.NFieldValues[fieldIndex];
+                        param.Value = objEntity.NFieldValues[fieldIndex] ?? DBNull.Value;
                 }
             }
         }
