@@ -773,10 +773,11 @@ namespace RallaDex.Entity
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool CheckRecord(string fieldName,object fieldValue,object[] ids)
 		{
-			// Counts rows whose field matches and whose key equals ids, combined by the script
-			// builder; any match returns true.
-			int count = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue).Where(TEntity.PrimaryKeyFields,ids).GetScalar());
-			return (count>0);
+			// Counts rows whose field matches, minus the row whose key equals ids; any other
+			// match returns true.
+			int count = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue).GetScalar());
+			int selfCount = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue).Where(TEntity.PrimaryKeyFields,ids).GetScalar());
+			return (count-selfCount>0);
 		}
 
 		/// <summary> 
@@ -790,8 +791,9 @@ namespace RallaDex.Entity
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool CheckRecord(string fieldName,object fieldValue,CompareEnum compareEnum,object[] ids)
 		{
-			int count = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue,compareEnum).Where(TEntity.PrimaryKeyFields,ids).GetScalar());
-			return (count>0);
+			int count = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue,compareEnum).GetScalar());
+			int selfCount = Convert.ToInt32(Script.Select().Count("*").From().Where(fieldName,fieldValue,compareEnum).Where(TEntity.PrimaryKeyFields,ids).GetScalar());
+			return (count-selfCount>0);
 		}
 		
 		#region 受保护的成员，供本类使用
