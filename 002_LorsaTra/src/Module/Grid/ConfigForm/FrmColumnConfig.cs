@@ -216,7 +216,7 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
         private void LyGridControl_DragDrop(object sender, DragEventArgs e)
         {
-            Point point = this.PointToClient(new Point(e.X, e.Y));
+            Point point = this.gridControl1.PointToClient(new Point(e.X, e.Y));
             // ToIndex is the row under the drop point. A drop outside a row gives a negative
             // handle and is ignored below.
             this.ToIndex = gridView1.CalcHitInfo(point).RowHandle;
@@ -345,9 +345,9 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
         /// <summary>
         /// Moves the column whose ShowIndex is from to position to, and shifts each column in
-        /// (from, to] down by one so the indices stay a gapless run. Example: from 1, to 3 gives
-        /// the column at 1 index 3, and the columns at 2 and 3 get 1 and 2. Row handles are used
-        /// directly as ShowIndex values.
+        /// (from, to] down by one, or in [to, from) up by one, so the indices stay a gapless run.
+        /// Example: from 1, to 3 gives the column at 1 index 3, and the columns at 2 and 3 get 1
+        /// and 2. Row handles are used directly as ShowIndex values.
         /// </summary>
         private void ChangeRow(int from, int to, SubGridView dt)
         {
@@ -366,7 +366,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
                 foreach (Column column in dt.Columns)
                 {
-                    if ((column.ShowIndex == to.ToString()) || ((Convert.ToInt32(column.ShowIndex) < to) && (Convert.ToInt32(column.ShowIndex) > from)))
+                    int idx = Convert.ToInt32(column.ShowIndex);
+                    if ((from < to && idx > from && idx <= to) || (from > to && idx >= to && idx < from))
                     {
                         list.Add(column.Name);
                     }
@@ -374,7 +375,7 @@ namespace LorsaTra.Module.Grid.ConfigForm
                 dt[str4].ShowIndex = str5;
                 foreach (string str6 in list)
                 {
-                    int num = Convert.ToInt32(dt[str6].ShowIndex) - 1;
+                    int num = Convert.ToInt32(dt[str6].ShowIndex) + (from < to ? -1 : 1);
                     dt[str6].ShowIndex = num.ToString();
                 }
 
