@@ -91,7 +91,7 @@ namespace LorsaTra.Module.Grid.ConfigForm
             }
 
             //如果是新建时判断参数是否存在
-            if(string.IsNullOrEmpty(param))
+            if(string.IsNullOrEmpty(param) || frm_param.subGridView[param] == null)
             {
                 if (this.frm_param.subGridView.Columns.Find(i => i.DisplayName == txtFundsParamName.Text.Trim()) != null)
                 {
