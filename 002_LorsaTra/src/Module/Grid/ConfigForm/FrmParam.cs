@@ -238,8 +238,15 @@ namespace LorsaTra.Module.Grid.ConfigForm
         private void lyGrid_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
             string acc = this.lyGrid.GetRowCellValue(e.RowHandle, "Account").ToString();
-            // The edited cell is written back as text into the parameter's entry for that account.
-            subGridView[e.Column.Name].ColumnValue[acc].FieldValue = e.Value.ToString();
+            // The edited cell is written back as text into the parameter's entry for that account,
+            // which is made first for an account that has none yet.
+            ConstField cf = subGridView[e.Column.Name].ColumnValue[acc];
+            if (cf == null)
+            {
+                cf = new ConstField { AccountName = acc };
+                subGridView[e.Column.Name].ColumnValue.ConstFields.Add(cf);
+            }
+            cf.FieldValue = Convert.ToString(e.Value);
         }
 
         /// <summary>
