@@ -194,7 +194,7 @@ namespace  LorsaTra.UserControls
                         this.tvSoruce.SelectedNode = this.tvSoruce.Nodes[this.tvSoruce.SelectedNode.Index + 1];
                     }
                 }
-                else
+                else if (this.tvSoruce.Nodes.Count > 0)
                 {
                     this.tvSoruce.SelectedNode = this.tvSoruce.Nodes[0];
                 }
@@ -212,7 +212,7 @@ namespace  LorsaTra.UserControls
                         this.tvSoruce.SelectedNode = this.tvSoruce.Nodes[this.tvSoruce.SelectedNode.Index - 1];
                     }
                 }
-                else
+                else if (this.tvSoruce.Nodes.Count > 0)
                 {
                     this.tvSoruce.SelectedNode = this.tvSoruce.Nodes[this.tvSoruce.Nodes.Count - 1];
                 }
