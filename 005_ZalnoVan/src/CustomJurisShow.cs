@@ -237,6 +237,7 @@ namespace ZalnoVan
         private void SetControlDefault()
         {
 
+            mtbFuncName.Text = "";
             txtFunctionDescrip.Text = "";
             txtFunctionContent.Text = "";
             checkbProhibitTime.Enabled = true;
