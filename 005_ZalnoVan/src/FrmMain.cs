@@ -745,6 +745,12 @@ namespace ZalnoVan
                         }));
                         break;
                      case KNApiEnumMsgType.N_MonitorRightRsp:
+                        Control uiRight = UiControl();
+                        if (uiRight != null && uiRight.InvokeRequired)
+                        {
+                            uiRight.BeginInvoke(new Action(() => PushData(MsgID, obj)));
+                            break;
+                        }
                         MonitorRightRsp pField=(MonitorRightRsp)obj;
                         // Bit 0x01 matches OperJs key 1 for the menu item, and bit 0x10 (16)
                         // matches key 16 for the custom tab. Example: right 0x11 shows both, and
@@ -753,6 +759,12 @@ namespace ZalnoVan
                         this.tpCostom.Parent = (pField.right & 0x00000010) == 0x00000010 ? tcJurisdiction : null;
                         break;
                     case KNApiEnumMsgType.N_OpenJurisdiction:
+                        Control uiOpen = UiControl();
+                        if (uiOpen != null && uiOpen.InvokeRequired)
+                        {
+                            uiOpen.BeginInvoke(new Action(() => PushData(MsgID, obj)));
+                            break;
+                        }
                         // Load reads DefaultUser to filter every grid to this one sub-account.
                         this.DefaultUser = obj as string;
                         ShowDialog();
@@ -766,6 +778,12 @@ namespace ZalnoVan
         }
 
         #endregion
+
+        private Control UiControl()
+        {
+            if (this.IsHandleCreated) return this;
+            return Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+        }
 
         private void btnUpdate_Click(object sender, EventArgs e)
         {
