@@ -394,6 +394,7 @@ namespace ZendeLix
                         // The flag is set before the investor is stored. LoadXmlSource starts
                         // replaying saved alarms once it sees it.
                         investorIsGo = true;
+                        bool isNewInvestor = false;
                         lock (this.Investors)
                         {
                             // A repeat response for the same InvestorID replaces the stored
@@ -405,6 +406,23 @@ namespace ZendeLix
                             else
                             {
                                 this.Investors.Add(investor.InvestorID, investor);
+                                isNewInvestor = true;
+                            }
+                        }
+                        // Saved alarms of an account that arrives after the first replay are
+                        // replayed here. A repeat maps to the same grid row by its ID.
+                        if (isNewInvestor)
+                        {
+                            lock (tadayAlarm)
+                            {
+                                foreach (AlarmInfo item in tadayAlarm.ToDayAlarmInfo)
+                                {
+                                    if (item.A_Account == investor.InvestorID)
+                                    {
+                                        item.A_Judge = false;
+                                        PushData(KNApiEnumMsgType.OnRtnRiskMarketInfo, item);
+                                    }
+                                }
                             }
                         }
                         break;
