@@ -206,8 +206,8 @@ namespace VelraRix
                             if (this.gridControl.IsHandleCreated && bufferData != null)
                             {
                                 int columnCount = 0;
-                                // Above 1000 rows, the row writes run on this worker thread, and
-                                // only BeginDataUpdate and EndDataUpdate go to the UI thread.
+                                // Above 1000 rows, BeginDataUpdate, the row writes and
+                                // EndDataUpdate go to the UI thread as three separate calls.
                                 // Smaller batches are applied entirely on the UI thread.
                                 if (bufferData.Count() > 1000)  //批量渲染
                                 {
@@ -223,6 +223,8 @@ namespace VelraRix
                                     this.Invoke(uiA);
                                     try
                                     {
+                                        this.Invoke((Action)(() =>
+                                        {
                                         DataRow dr;
                                         lock (dicSource)
                                         {
@@ -257,6 +259,7 @@ namespace VelraRix
                                                 }
                                             }
                                         }
+                                        }));
                                     }
                                     catch (Exception ex)
                                     {
@@ -614,6 +617,11 @@ namespace VelraRix
                     DateTime dt1 = dt.AddMilliseconds(-PingTai.TotalMilliseconds);
                     insertTime = dt1.ToString("HH:mm:ss");
                 }
+                string accountName;
+                lock (Investors)
+                {
+                    accountName = Investors.ContainsKey(field.OrderField.InvestorID) ? Investors[field.OrderField.InvestorID].InvestorName : "";
+                }
                 //方向数据
                 Dictionary<string, object> dicDirection = new Dictionary<string, object>()
                 {
@@ -622,7 +630,7 @@ namespace VelraRix
                     {"OrderRef",field.OrderField.OrderRef},
                     {"UserID",field.OrderField.UserID},
                     {"AccountID",field.OrderField.InvestorID},//账户ID
-                    {"AccountName",Investors.ContainsKey(field.OrderField.InvestorID)? Investors[field.OrderField.InvestorID].InvestorName:""},//账户名称
+                    {"AccountName",accountName},//账户名称
                     {"OrderSysID",field.OrderField.OrderSysID},//报单编号
                     {"InstrumentID",field.OrderField.InstrumentID},//合约代码
                     {"Direction",FuncHelper.get_BuyOrSell(field.OrderField.Direction.ToString())},//方向
