@@ -263,7 +263,7 @@ namespace BrariRia
                                                         // direction text. When a row with that key exists,
                                                         // it receives this update's Netting and OutNetting
                                                         // values.
-                                                        ID = Dic["AccountID"].ToString() + Dic["InstrumentID"].ToString() + FuncHelper.get_BuyOrSell((Dic["Direction"].ToString() == Properties.Resources.Buy) ? Properties.Resources.Sell : Properties.Resources.Buy);
+                                                        ID = Dic["AccountID"].ToString() + Dic["InstrumentID"].ToString() + FuncHelper.get_BuyOrSell((Dic["Direction"].ToString() == Properties.Resources.Buy) ? Properties.Resources.Sell : Properties.Resources.Buy) + FuncHelper.get_HedgeFlag(Dic["HedgeFlag"].ToString());
                                                         if (dicSource.TryGetValue(ID, out NetRow))
                                                         {
                                                             NetRow["Netting"] = Dic["Netting"];
@@ -2111,7 +2111,7 @@ namespace BrariRia
                 // value is computed. Example: text "12" with "2" selected and key '5' gives "15".
                 if (txt.Text != "" && txt.SelectedText != "")
                 {
-                    str = txt.Text.Replace(txt.SelectedText, "");
+                    str = txt.Text.Remove(txt.SelectionStart, txt.SelectionLength);
                 }
 
                 int targetValue = 0;
@@ -2119,7 +2119,7 @@ namespace BrariRia
                 {
                     // Each key is checked against the value it would produce. With a maximum of
                     // 10, text "1" and key '5' give 15, and the key is rejected.
-                    targetValue = Convert.ToInt32(str + e.KeyChar);
+                    targetValue = Convert.ToInt32(str.Insert(Math.Min(txt.SelectionStart, str.Length), e.KeyChar.ToString()));
                 }
                 else if (str != "")
                 {
