@@ -91,7 +91,7 @@ namespace RennoDex
                     object[] bufferData = null;
                     lock (DataBufferComputeWarning)
                     {
-                        if (DataBufferComputeWarning.Count > 0)
+                        if (DataBufferComputeWarning.Count > 0 && gridControl.IsHandleCreated)
                         {
                             bufferData = new object[DataBufferComputeWarning.Count()];
                             DataBufferComputeWarning.CopyTo(bufferData);
