@@ -1075,15 +1075,14 @@ namespace ZendeLix
                     Object[] objs = null;
                     lock (this.DataBufferComputeWarning)
                     {
-                        if (this.DataBufferComputeWarning.Count > 0)
+                        if (this.DataBufferComputeWarning.Count > 0 && gridControl.IsHandleCreated)
                         {
                             objs = new Object[this.DataBufferComputeWarning.Count];
                             this.DataBufferComputeWarning.CopyTo(objs);
                             this.DataBufferComputeWarning.Clear();
                         }
                     }
-                    // If the grid has no handle yet, the batch already taken from the buffer is
-                    // not written to the table.
+                    // Until the grid has a handle, the alarms stay in the buffer.
                     if (objs != null && gridControl.IsHandleCreated)
                     {
                         int columnCount = 0;

@@ -194,7 +194,7 @@ namespace VelraRix
                             object[] bufferData = null;
                             lock (DataBufferComputeWarning)
                             {
-                                if (DataBufferComputeWarning.Count() > 0)
+                                if (DataBufferComputeWarning.Count() > 0 && this.gridControl.IsHandleCreated)
                                 {
                                     bufferData = new object[DataBufferComputeWarning.Count()];
                                     DataBufferComputeWarning.CopyTo(bufferData);

@@ -184,7 +184,7 @@ namespace BrariRia
                             object[] bufferData = null;
                             lock (DataBufferComputeWarning)
                             {
-                                if (DataBufferComputeWarning.Count > 0)
+                                if (DataBufferComputeWarning.Count > 0 && gridControl.IsHandleCreated)
                                 {
                                     bufferData = new object[DataBufferComputeWarning.Count()];
                                     DataBufferComputeWarning.CopyTo(bufferData);
@@ -193,7 +193,7 @@ namespace BrariRia
                             }
 
                             // Rows are applied only once the grid has a handle. Until then,
-                            // drained rows are dropped.
+                            // they stay in the buffer.
                             if (gridControl.IsHandleCreated && bufferData != null)
                             {
                                 // dtSource is the grid's data source, so it is changed only on the

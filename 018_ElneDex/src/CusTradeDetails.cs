@@ -168,7 +168,7 @@ namespace ElneDex
                             // it, so QueueComputeWarning is never held up by the grid.
                             lock (DataBufferComputeWarning)
                             {
-                                if (DataBufferComputeWarning.Count > 0)
+                                if (DataBufferComputeWarning.Count > 0 && gridControl.IsHandleCreated)
                                 {
                                     bufferData = new Object[DataBufferComputeWarning.Count()];
                                     DataBufferComputeWarning.CopyTo(bufferData);
@@ -176,8 +176,8 @@ namespace ElneDex
                                 }
                             }
 
-                            // Invoke needs the window handle. A batch drained while the handle
-                            // does not exist yet is not shown.
+                            // Invoke needs the window handle, so the buffer is drained only once
+                            // it exists.
                             if (gridControl.IsHandleCreated && bufferData != null)
                             {
                                 var columnCount = 0;
