@@ -963,9 +963,14 @@ namespace ZendeLix
                 }
 
                 // AccountName is empty until the account has come back from the investor query.
+                string accountName;
+                lock (Investors)
+                {
+                    accountName = Investors.ContainsKey(alarm.A_Account) ? Investors[alarm.A_Account].InvestorName : "";
+                }
                 Dictionary<string, object> info = new Dictionary<string, object>() { 
                     { "AccountID", alarm.A_Account }, 
-                    { "AccountName", Investors.ContainsKey(alarm.A_Account)? Investors[alarm.A_Account].InvestorName : "" }, 
+                    { "AccountName", accountName }, 
                     { "Time", alarm.A_Time }, 
                     { "Content", alarm.A_Content } 
                 };

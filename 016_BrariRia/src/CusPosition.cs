@@ -659,11 +659,16 @@ namespace BrariRia
                     hd = Position.FundValue / (Convert.ToDouble(matchupFloatValue) + Position.TotalProfitByDate - Convert.ToDouble(comm)) * 100;
                 }
 
+                string accountName;
+                lock (Investors)
+                {
+                    accountName = Investors.ContainsKey(Position.UserID) ? Investors[Position.UserID].InvestorName : "";
+                }
                 Dictionary<string, object> drSource = new Dictionary<string, object>
                 {
                     {"Alarm", ""},
                     {"AccountID", Position.UserID},
-                    {"AccountName", Investors.ContainsKey(Position.UserID) ? Investors[Position.UserID].InvestorName : ""},
+                    {"AccountName", accountName},
                     {"InstrumentID", Position.InstrumentID},
                     {"ProductID", Position.ProductID},
                     {"Direction", Position.Direction.ToString()},

@@ -533,13 +533,18 @@ namespace ElneDex
                 // in exchange, trade ID, buy/sell text or hedge text get separate rows.
                 String strTempKey = FuncHelper.get_ExchangeName(trade.TradeField.ExchangeID) + trade.TradeField.TradeID + FuncHelper.get_BuyOrSell(trade.TradeField.Direction.ToString()) + FuncHelper.get_HedgeFlag(trade.TradeField.HedgeFlag.ToString());
 
+                string accountName;
+                lock (Investors)
+                {
+                    accountName = Investors.ContainsKey(trade.UserID) ? Investors[trade.UserID].InvestorName : "";
+                }
                 // Each entry is keyed by the config column's Name, so every system column listed
                 // here must exist in SubGridView. An unknown name gives null, .Name then throws,
                 // and the outer catch drops the whole trade.
                 Dictionary<string, object> NewData = new Dictionary<string, object>()
                 {
                     { PlugInConfig.SubGridView["AccountID"].Name                  , trade.UserID }
-                    , { PlugInConfig.SubGridView["AccountName"].Name              , Investors.ContainsKey(trade.UserID) ? Investors[trade.UserID].InvestorName : "" }
+                    , { PlugInConfig.SubGridView["AccountName"].Name              , accountName }
                     , { PlugInConfig.SubGridView["TradeID"].Name                  , trade.TradeField.TradeID }
                     , { PlugInConfig.SubGridView["InstrumentID"].Name             , trade.TradeField.InstrumentID }
                     , { PlugInConfig.SubGridView["ProductID"].Name             , trade.ProductID }

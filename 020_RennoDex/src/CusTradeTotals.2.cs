@@ -184,10 +184,15 @@ namespace RennoDex
                 }
                 #endregion
 
+                string accountName;
+                lock (Investors)
+                {
+                    accountName = Investors.ContainsKey(tradetotal.UserID) ? Investors[tradetotal.UserID].InvestorName : "";
+                }
                 var posDic = new Dictionary<string, Object>()
                 {
                     {"AccountID",tradetotal.UserID},
-                    {"AccountName",Investors.ContainsKey(tradetotal.UserID)?Investors[tradetotal.UserID].InvestorName : ""},
+                    {"AccountName",accountName},
                     {"InstrumentID",tradetotal.InstrumentID},
                     {"ProductID",tradetotal.ProductID},
                     {"Direction",FuncHelper.get_BuyOrSell(tradetotal.Direction.ToString())},
