@@ -186,10 +186,9 @@ namespace ElneDex
                                 {
                                     #region 大量数据逐步显示
 
-                                    // For batches over 1000 rows, only BeginDataUpdate and
-                                    // EndDataUpdate are marshalled to the UI thread. The rows
-                                    // themselves are written from this worker thread under the
-                                    // dicSource lock in between.
+                                    // For batches over 1000 rows, BeginDataUpdate, the row
+                                    // writes and EndDataUpdate go to the UI thread as three
+                                    // separate calls.
                                     Action actionBegin = () =>
                                     {
                                         columnCount = gridView.Columns.Count;
@@ -201,6 +200,8 @@ namespace ElneDex
                                     {
                                         try
                                         {
+                                            this.Invoke((Action)(() =>
+                                            {
                                             DataRow row;
                                             lock (dicSource)
                                                 foreach (Dictionary<string, object> tmp in bufferData)
@@ -230,6 +231,7 @@ namespace ElneDex
                                                         }
                                                     }
                                                 }
+                                            }));
                                         }
                                         catch (Exception ex)
                                         {
