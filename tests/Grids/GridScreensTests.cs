@@ -478,6 +478,24 @@ namespace Tests.Grids
         }
 
         [Fact]
+        public void PositionsGridGivesTheOppositeSideTheNettingOfAnUpdate()
+        {
+            Ui(() =>
+            {
+                IPlugIn p = Load("BrariRia");
+                GridView v = View(p);
+                Func<string, int> side = direction => Row(v, r => r("AccountID") == "8001" && r("InstrumentID") == "rb2601" && r("Direction") == direction);
+                Until(() => side("Sell") >= 0);
+                // A long lot beside 8001's short rb2601: the short row takes the long update's netting.
+                Trade("8001", "rb2601", '0', "0", 1);
+                Until(() => side("Buy") >= 0 && Cell(v, side("Sell"), "Netting") == Cell(v, side("Buy"), "Netting"));
+                Trade("8001", "rb2601", '1', "3", 1);
+                Until(() => side("Buy") < 0);
+                Unload(p);
+            });
+        }
+
+        [Fact]
         public void AlarmBandsColourPositionCellsAndPostAlarmsToTheLogAndTheSoundAndAreKept()
         {
             Ui(() =>

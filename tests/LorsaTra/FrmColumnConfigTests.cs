@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LorsaTra.Module.Grid;
 using LorsaTra.Module.Grid.ConfigForm;
@@ -29,6 +31,30 @@ namespace Tests
             Assert.Equal("False", frm.subGridView["Price"].IsShow);
             // The config passed in stays as it was until the caller takes subGridView.
             Assert.Equal("0", config.SubGridView["AccountID"].ShowIndex);
+            frm.Close();
+        }
+
+        [Fact]
+        public void RowDraggedUpGoesToTheRowItIsDroppedOn()
+        {
+            PlugInConfig config = new PlugInConfig();
+            string[] names = { "A", "B", "C", "D" };
+            foreach (string name in names)
+            {
+                config.SubGridView.Columns.Add(new Column { Name = name, DisplayName = name, ShowIndex = config.SubGridView.Columns.Count.ToString() });
+            }
+            FrmColumnConfig frm = new FrmColumnConfig(config);
+            frm.Show();
+            Application.DoEvents();
+            // D is pressed, then dropped on the lower part of B's row.
+            DataGridView box = frm.Controls.Find("gridControl1", true)[0].Controls.OfType<DataGridView>().Single();
+            Rectangle from = box.GetRowDisplayRectangle(3, false), to = box.GetRowDisplayRectangle(1, false);
+            GridDialogTests.Raise(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
+            Point drop = box.PointToScreen(new Point(to.X + 20, to.Bottom - 3));
+            GridDialogTests.Raise(box, "OnDragDrop", new DragEventArgs(null, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Click(frm, "btnConfirm");
+
+            Assert.Equal(new[] { "A", "D", "B", "C" }, names.OrderBy(n => int.Parse(frm.subGridView[n].ShowIndex)));
             frm.Close();
         }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using LorsaTra.Module.Grid;
 using LorsaTra.Module.Grid.ConfigForm;
@@ -73,6 +75,35 @@ namespace Tests
             Assert.True(alarm["Red"].Between(180));
             Assert.False(alarm["Red"].Between(100));
             frm.Close();
+        }
+
+        [Fact]
+        public void ParamTypedForAnAccountWithNoValueYetIsKept()
+        {
+            SubGridView view = View();
+            view.Columns.Add(new Column { Name = "Limit", DisplayName = "限额", ShowIndex = "2", ColumnType = "1", DataType = "Double" });
+            Dictionary<string, CThostFtdcInvestorField> investors = new Dictionary<string, CThostFtdcInvestorField>
+            {
+                { "1001", new CThostFtdcInvestorField { InvestorID = "1001", InvestorName = "张三" } }
+            };
+            FrmParam frm = new FrmParam(investors, view);
+            frm.Show();
+            Application.DoEvents();
+            // 5 typed into the account's cell, then a click in the grid ends the edit.
+            DataGridView box = frm.Controls.Find("gcControl", true)[0].Controls.OfType<DataGridView>().Single();
+            box.CurrentCell = box.Rows[0].Cells[box.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "限额").Index];
+            Raise(box, "OnKeyPress", new KeyPressEventArgs('5'));
+            Raise(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+
+            Assert.Equal("5", frm.subGridView["Limit"].ColumnValue["1001"].FieldValue);
+            frm.Close();
+        }
+
+        // A user's input to a control, through the control's own handler of it.
+        internal static void Raise(Control control, string method, System.EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+            Application.DoEvents();
         }
 
         [Fact]

@@ -79,6 +79,11 @@ namespace Tests
                 dt.Rows[0]["Name"] = "changed";
                 Assert.Equal(1, dbc.UpdateDataTable(dt));
                 Assert.Equal("changed", dbc.GetScalar("SELECT Name FROM Product"));
+
+                // A page into a DataSet with no table name.
+                DataSet ds = new DataSet();
+                dbc.FillDataSet(ds, "SELECT Name FROM Product", 0, 1, null);
+                Assert.Equal("changed", ds.Tables[0].Rows[0]["Name"]);
             }
         }
 
@@ -93,6 +98,9 @@ namespace Tests
                 bll.Insert(new Product { Name = "c" });
                 Assert.False(bll.IsFail);
                 Assert.Equal("a", bll.GetSingle(a.Id).Name);
+                // The check before saving an edit of a: another row's name counts, its own does not.
+                Assert.True(bll.CheckRecord("Name", "b", a.Id));
+                Assert.False(bll.CheckRecord("Name", "a", a.Id));
 
                 Pagination page = new Pagination { PageIndex = 2, PageSize = 2 };
                 Assert.Equal("c", Assert.Single(bll.GetPageList(page, "Id", ScriptQuery.SortEnum.asc)).Name);
