@@ -103,7 +103,7 @@ namespace LorsaTra.Module.Grid.ConfigForm
             repositoryCheck.QueryCheckStateByValue += delegate(object s, DevExpress.XtraEditors.Controls.QueryCheckStateByValueEventArgs e)
             {
                 string sRes = (e.Value != null) ? e.Value.ToString() : "True";
-                string str2 = gridView1.GetRowCellValue(gridView1.FocusedRowHandle, gridView1.Columns["Name"]).ToString();
+                string name = gridView1.GetRowCellValue(gridView1.FocusedRowHandle, gridView1.Columns["Name"]).ToString();
                 
                 string state = sRes;
                 // Only the exact text "False" unchecks. Null, mapped to "True" above, and any
@@ -158,54 +158,49 @@ namespace LorsaTra.Module.Grid.ConfigForm
             this.dtSource.Columns.Add(Resources.ConfigSet_Show);
             this.dtSource.Columns.Add(Resources.ConfigSet_Alignment);
             this.dtSource.Columns.Add(Resources.ConfigSet_Fixed);
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string alignment = string.Empty;
+            string fixedText = string.Empty;
             foreach (var item in this.subGridView.Columns)
             {
-                str = string.Empty;
-                str2 = string.Empty;
+                alignment = string.Empty;
+                fixedText = string.Empty;
                 // An Alignment value other than these four leaves the cell empty. The same holds
                 // for Fixed below.
                 if (item.Alignment.Equals("Center"))
                 {
-                    str = Resources.ConfigSet_Alignment_Center;
+                    alignment = Resources.ConfigSet_Alignment_Center;
                 }
                 else if (item.Alignment.Equals("Far"))
                 {
-                    str = Resources.ConfigSet_Alignment_Right;
+                    alignment = Resources.ConfigSet_Alignment_Right;
                 }
                 else if (item.Alignment.Equals("Near"))
                 {
-                    str = Resources.ConfigSet_Alignment_Left;
+                    alignment = Resources.ConfigSet_Alignment_Left;
                 }
                 else
                 {
                     if (item.Alignment.Equals("Default"))
                     {
-                        str = Resources.ConfigSet_Alignment_Default;
+                        alignment = Resources.ConfigSet_Alignment_Default;
                     }
                 }
                 if (item.Fixed.Equals("None"))
                 {
-                    str2 = Resources.ConfigSet_Fixed_None;
+                    fixedText = Resources.ConfigSet_Fixed_None;
                 }
                 else if (item.Fixed.Equals("Left"))
                 {
-                    str2 = Resources.ConfigSet_Fixed_Left;
+                    fixedText = Resources.ConfigSet_Fixed_Left;
                 }
                 else
                 {
                     if (item.Fixed.Equals("Right"))
                     {
-                        str2 = Resources.ConfigSet_Fixed_Right;
+                        fixedText = Resources.ConfigSet_Fixed_Right;
                     }
                 }
-                DataRowCollection rows = this.dtSource.Rows;
-                DataRow row = this.dtSource.NewRow();
-                object[] values = new object[] { item.Name, item.DisplayName, FuncHelper.getBool(item.IsShow.ToString()), str, str2 };
-                object[] objArray2 = values;
-                row.ItemArray = values;
-                rows.Add(objArray2);
+                this.dtSource.Rows.Add(new object[] { item.Name, item.DisplayName, FuncHelper.getBool(item.IsShow.ToString()), alignment, fixedText });
             }
             this.gridControl1.DataSource = this.dtSource;
             // Widths are set after binding because the grid builds its columns from dtSource.
@@ -295,8 +290,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             // SortColumnIndex, so after confirming every listed column has a real index.
             for (int i = 0; i < this.gridView1.RowCount; i++)
             {
-                string str = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
-                this.subGridView[str].ShowIndex = i.ToString();
+                string name = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
+                this.subGridView[name].ShowIndex = i.ToString();
             }
             // Setting DialogResult closes a modally shown form.
             this.DialogResult = DialogResult.OK;
@@ -312,10 +307,10 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
             for (int i = 0; i < this.gridView1.RowCount; i++)
             {
-                string str = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
+                string name = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
                 // Writes to subGridView and then rebinds, since the rows are rebuilt from
                 // subGridView rather than edited in place.
-                this.subGridView[str].IsShow = "True";
+                this.subGridView[name].IsShow = "True";
             }
             this.BindSource();
         }
@@ -325,8 +320,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
             for (int i = 0; i < this.gridView1.RowCount; i++)
             {
-                string str = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
-                this.subGridView[str].IsShow = "False";
+                string name = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
+                this.subGridView[name].IsShow = "False";
             }
             this.BindSource();
         }
@@ -352,8 +347,6 @@ namespace LorsaTra.Module.Grid.ConfigForm
         private void ChangeRow(int from, int to, SubGridView dt)
         {
             List<string> list = new List<string>();
-            string str2 = string.Empty;
-            string str3 = string.Empty;
             string showIndex = string.Empty;
 
             try
@@ -361,8 +354,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
                 // If no column holds the index, as for a row whose column keeps "-1", Find returns
                 // null, the exception is swallowed and finally still rebinds.
                 showIndex = dt.Columns.Find(i => i.ShowIndex == from.ToString()).ShowIndex;
-                string str4 = dt.Columns.Find(i => i.ShowIndex == from.ToString()).Name;
-                string str5 = dt.Columns.Find(i => i.ShowIndex == to.ToString()).ShowIndex;
+                string movedName = dt.Columns.Find(i => i.ShowIndex == from.ToString()).Name;
+                string targetIndex = dt.Columns.Find(i => i.ShowIndex == to.ToString()).ShowIndex;
 
                 foreach (Column column in dt.Columns)
                 {
@@ -372,11 +365,11 @@ namespace LorsaTra.Module.Grid.ConfigForm
                         list.Add(column.Name);
                     }
                 }
-                dt[str4].ShowIndex = str5;
-                foreach (string str6 in list)
+                dt[movedName].ShowIndex = targetIndex;
+                foreach (string name in list)
                 {
-                    int num = Convert.ToInt32(dt[str6].ShowIndex) + (from < to ? -1 : 1);
-                    dt[str6].ShowIndex = num.ToString();
+                    int index = Convert.ToInt32(dt[name].ShowIndex) + (from < to ? -1 : 1);
+                    dt[name].ShowIndex = index.ToString();
                 }
 
             }
@@ -412,9 +405,9 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int i = 0; i < this.gridView1.RowCount; i++)
                 {
-                    string str = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
+                    string name = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
 
-                    this.subGridView[str].Alignment = "Near";
+                    this.subGridView[name].Alignment = "Near";
                 }
                 this.BindSource();
             }
@@ -422,8 +415,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int j = 0; j < this.gridView1.RowCount; j++)
                 {
-                    string str2 = this.gridView1.GetRowCellValue(j, this.gridView1.Columns["Name"]).ToString();
-                    this.subGridView[str2].Alignment = "Center";
+                    string name = this.gridView1.GetRowCellValue(j, this.gridView1.Columns["Name"]).ToString();
+                    this.subGridView[name].Alignment = "Center";
                 }
                 this.BindSource();
             }
@@ -431,8 +424,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int k = 0; k < this.gridView1.RowCount; k++)
                 {
-                    string str3 = this.gridView1.GetRowCellValue(k, this.gridView1.Columns["Name"]).ToString();
-                    this.subGridView[str3].Alignment = "Far";
+                    string name = this.gridView1.GetRowCellValue(k, this.gridView1.Columns["Name"]).ToString();
+                    this.subGridView[name].Alignment = "Far";
                 }
                 this.BindSource();
             }
@@ -443,20 +436,20 @@ namespace LorsaTra.Module.Grid.ConfigForm
 
             // The editor belongs to the focused row, so FocusedRowHandle names the column being
             // edited. There is no rebind here, unlike the apply-to-all handlers.
-            string str = this.gridView1.GetRowCellValue(this.gridView1.FocusedRowHandle, this.gridView1.Columns["Name"]).ToString();
-            string str2 = ((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem.ToString();
+            string name = this.gridView1.GetRowCellValue(this.gridView1.FocusedRowHandle, this.gridView1.Columns["Name"]).ToString();
+            string chosen = ((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem.ToString();
 
-            if (str2.Equals(Resources.ConfigSet_Alignment_Center))
+            if (chosen.Equals(Resources.ConfigSet_Alignment_Center))
             {
-                this.subGridView[str].Alignment = "Center";
+                this.subGridView[name].Alignment = "Center";
             }
-            else if (str2.Equals(Resources.ConfigSet_Alignment_Left))
+            else if (chosen.Equals(Resources.ConfigSet_Alignment_Left))
             {
-                this.subGridView[str].Alignment = "Near";
+                this.subGridView[name].Alignment = "Near";
             }
-            else if (str2.Equals(Resources.ConfigSet_Alignment_Right))
+            else if (chosen.Equals(Resources.ConfigSet_Alignment_Right))
             {
-                this.subGridView[str].Alignment = "Far";
+                this.subGridView[name].Alignment = "Far";
             }
 
         }
@@ -464,19 +457,19 @@ namespace LorsaTra.Module.Grid.ConfigForm
         private void cbFixed_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            string str = this.gridView1.GetRowCellValue(this.gridView1.FocusedRowHandle, this.gridView1.Columns["Name"]).ToString();
-            string str2 = ((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem.ToString();
-            if (str2.Equals(Resources.ConfigSet_Fixed_None))
+            string name = this.gridView1.GetRowCellValue(this.gridView1.FocusedRowHandle, this.gridView1.Columns["Name"]).ToString();
+            string chosen = ((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem.ToString();
+            if (chosen.Equals(Resources.ConfigSet_Fixed_None))
             {
-                this.subGridView[str].Fixed = "None";
+                this.subGridView[name].Fixed = "None";
             }
-            else if (str2.Equals(Resources.ConfigSet_Fixed_Left))
+            else if (chosen.Equals(Resources.ConfigSet_Fixed_Left))
             {
-                this.subGridView[str].Fixed = "Left";
+                this.subGridView[name].Fixed = "Left";
             }
-            else if (str2.Equals(Resources.ConfigSet_Fixed_Right))
+            else if (chosen.Equals(Resources.ConfigSet_Fixed_Right))
             {
-                this.subGridView[str].Fixed = "Right";
+                this.subGridView[name].Fixed = "Right";
             }
 
         }
@@ -488,8 +481,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int i = 0; i < this.gridView1.RowCount; i++)
                 {
-                    string str = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
-                    this.subGridView[str].Fixed = "None";
+                    string name = this.gridView1.GetRowCellValue(i, this.gridView1.Columns["Name"]).ToString();
+                    this.subGridView[name].Fixed = "None";
                 }
                 this.BindSource();
             }
@@ -497,8 +490,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int j = 0; j < this.gridView1.RowCount; j++)
                 {
-                    string str2 = this.gridView1.GetRowCellValue(j, this.gridView1.Columns["Name"]).ToString();
-                    this.subGridView[str2].Fixed = "Left";
+                    string name = this.gridView1.GetRowCellValue(j, this.gridView1.Columns["Name"]).ToString();
+                    this.subGridView[name].Fixed = "Left";
                 }
                 this.BindSource();
             }
@@ -506,8 +499,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
             {
                 for (int k = 0; k < this.gridView1.RowCount; k++)
                 {
-                    string str3 = this.gridView1.GetRowCellValue(k, this.gridView1.Columns["Name"]).ToString();
-                    this.subGridView[str3].Fixed = "Right";
+                    string name = this.gridView1.GetRowCellValue(k, this.gridView1.Columns["Name"]).ToString();
+                    this.subGridView[name].Fixed = "Right";
 
                 }
                 this.BindSource();
@@ -519,8 +512,8 @@ namespace LorsaTra.Module.Grid.ConfigForm
         {
             if (e.Column.FieldName == Resources.ConfigSet_Show)
             {
-                string str = this.gridView1.GetRowCellValue(e.RowHandle, this.gridView1.Columns["Name"]).ToString();
-                var sw= this.subGridView[str];
+                string name = this.gridView1.GetRowCellValue(e.RowHandle, this.gridView1.Columns["Name"]).ToString();
+                var sw= this.subGridView[name];
                 // Stores the text form of the check value, the same "True"/"False" form the
                 // show-all and hide-all buttons write.
                 sw.IsShow = e.Value.ToString();
