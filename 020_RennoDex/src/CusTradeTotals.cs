@@ -657,19 +657,19 @@ namespace RennoDex
                         // labels, and is the same string QueueComputeWarning stores as the row ID.
                         // Pushes with the same key that arrive between two drains collapse to the
                         // last one.
-                        string str1 = tradetotal.UserID + tradetotal.InstrumentID + FuncHelper.get_BuyOrSell(tradetotal.Direction.ToString())
+                        string key = tradetotal.UserID + tradetotal.InstrumentID + FuncHelper.get_BuyOrSell(tradetotal.Direction.ToString())
                             + FuncHelper.get_CombOffsetFlag(tradetotal.OffsetFlag.ToString())
                             + FuncHelper.get_ExchangeName(tradetotal.ExchangeID)
                             + FuncHelper.get_HedgeFlag(tradetotal.HedgeFlag.ToString());
                         lock (DataBufferApi)
                         {
-                            if (DataBufferApi.ContainsKey(str1))
+                            if (DataBufferApi.ContainsKey(key))
                             {
-                                DataBufferApi[str1] = obj;
+                                DataBufferApi[key] = obj;
                             }
                             else
                             {
-                                DataBufferApi.Add(str1, obj);
+                                DataBufferApi.Add(key, obj);
                             }
                         }
                         break;

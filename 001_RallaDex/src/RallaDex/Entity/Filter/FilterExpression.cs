@@ -180,10 +180,10 @@ namespace RallaDex.Entity.Filter
 			bool flag;
 			// Only converting the result is wrapped; an EvaluateException from evaluating the node
 			// itself propagates unchanged.
-			object obj2 = this.predicate.Eval(entity);
+			object value = this.predicate.Eval(entity);
 			try
 			{
-				flag = FilterExpression<T>.ConvertToBool(obj2);
+				flag = FilterExpression<T>.ConvertToBool(value);
 			}
 			catch (EvaluateException)
 			{
@@ -250,12 +250,12 @@ namespace RallaDex.Entity.Filter
 				{
 					this.predicate.m_EntityTable = this.m_EntityTable;
 				}
-				object obj2 = this.predicate.Eval(entity);
+				object value = this.predicate.Eval(entity);
 				// DBNull is returned unconverted when the result kind is Uri or lower in
 				// ResultKind order; higher kinds still go through ChangeType.
-				if (obj2 == DBNull.Value && ResultKind.Uri >= this.resultKind)
+				if (value == DBNull.Value && ResultKind.Uri >= this.resultKind)
 				{
-					return obj2;
+					return value;
 				}
 				try
 				{
@@ -263,9 +263,9 @@ namespace RallaDex.Entity.Filter
 					// the raw node value is returned.
 					if (ResultKind.Object != this.resultKind && null != this.operandType)
 					{
-						obj2 = ValueConverter.ChangeType(obj2, this.resultKind, this.operandType, CultureInfo.CurrentCulture);
+						value = ValueConverter.ChangeType(value, this.resultKind, this.operandType, CultureInfo.CurrentCulture);
 					}
-					result = obj2;
+					result = value;
 				}
 				catch (Exception exception)
 				{
