@@ -2,7 +2,7 @@ using System.Data;
 using System.Collections.Generic;
 using RallaDex.Common;
 using RallaDex.DBAccess;
-using RallaDex.DBAccess.ScriptQuery;
+using static RallaDex.DBAccess.ScriptQuery;
 
 namespace RallaDex.Entity
 {
@@ -10,7 +10,7 @@ namespace RallaDex.Entity
 	/// Contract for condition-object queries; the implementer decides how a TCondition becomes a
 	/// WHERE clause, and the paged forms fill the pagination's record count.
 	/// </summary>
-	public interface IDataManager<T, TCondition>:IDataAccess
+	public partial interface IDataManager<T, TCondition>:IDataAccess
 	{
 		List<T> GetList(TCondition condition);
 		List<T> GetList(TCondition condition,string sortFieldName, SortEnum sortEnum);

@@ -9,7 +9,7 @@ namespace RallaDex.Entity
     /// DataManage的接口
     /// 范型<T>:实体类的类型 范型<TCondition>:查询条件的类型
     /// </summary>
-    public interface IDataManager<T, TCondition> : IDataAccess
+    public partial interface IDataManager<T, TCondition> : IDataAccess
         where T : class
     {
         /// <summary>
@@ -42,18 +42,10 @@ namespace RallaDex.Entity
         List<T> GetList(string fieldName, object fieldValue, ScriptQuery.CompareEnum compareEnum, string sortFieldName, ScriptQuery.SortEnum sortEnum);
         List<T> GetList(string[] fieldNames, object[] fieldValues, string sortFieldName, ScriptQuery.SortEnum sortEnum);
         List<T> GetList(string sortFieldName, ScriptQuery.SortEnum sortEnum);
-        List<T> GetList(TCondition condition, string sortFieldName, ScriptQuery.SortEnum sortEnum);
         List<T> GetList();
         List<T> GetList(string[] fieldNames, object[] fieldValues);
-        List<T> GetList(TCondition condition);
         List<T> GetPageList(Pagination pagination);
-        List<T> GetPageList(TCondition condition, Pagination pagination);
-        List<T> GetPageList(TCondition condition, Pagination pagination, string sortFieldName, ScriptQuery.SortEnum sortEnum);
         List<T> GetPageList(Pagination pagination, string sortFieldName, ScriptQuery.SortEnum sortEnum);
-        DataTable GetTable(TCondition condition);
-        DataTable GetTable(TCondition condition, string sortFieldName, ScriptQuery.SortEnum sortEnum);
-        DataTable GetPageTable(TCondition condition, Pagination pagination);
-        DataTable GetPageTable(TCondition condition, Pagination pagination, string sortFieldName, ScriptQuery.SortEnum sortEnum);
         /// <summary>
         /// Writes return bool here, while the matching IBLLManager methods return void.
         /// </summary>
