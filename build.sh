@@ -19,7 +19,7 @@ install_deps() {
   fi
 }
 
-# MariaDB on loopback (127.0.0.1) for 001_RallaDex's tests: database and user "ralladex".
+# MariaDB on loopback (127.0.0.1) for RallaDex's tests: database and user "ralladex".
 start_db() {
   pgrep -x mariadbd >/dev/null || service mariadb start >/dev/null
   mysql -e "CREATE DATABASE IF NOT EXISTS ralladex;

@@ -1,4 +1,4 @@
-// Replaces the enums of the ADODB COM interop (ADO) that 001_RallaDex uses; the values are ADO's.
+// Replaces the enums of the ADODB COM interop (ADO) that RallaDex uses; the values are ADO's.
 namespace ADODB
 {
     public enum ObjectStateEnum

@@ -1,5 +1,5 @@
 /*
- * Replaces traderapi.dll, the client library of the broker's trade server that 019_ZenmeLia
+ * Replaces traderapi.dll, the client library of the broker's trade server that ZenmeLia
  * imports (KNTradeInterface.KNTradeApi). It keeps a small exchange in memory, read from
  * traderapi.dat beside the library (operator, sub-accounts, exchanges, instruments, positions,
  * resting orders), and answers every request through the registered callback from a thread of

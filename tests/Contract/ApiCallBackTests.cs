@@ -8,7 +8,7 @@ using ZenmeLia;
 namespace Tests.Contract
 {
     /// <summary>
-    /// Native messages through 019's ApiCallBack, laid out in unmanaged memory as traderapi sends
+    /// Native messages through ZenmeLia's ApiCallBack, laid out in unmanaged memory as traderapi sends
     /// them, into DataMemory and the plug-ins PlugInManages lists for them.
     /// </summary>
     public class ApiCallBackTests

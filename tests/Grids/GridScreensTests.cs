@@ -35,8 +35,8 @@ namespace Tests.Grids
     }
 
     /// <summary>
-    /// The five grid screens (007, 014, 016, 018, 020) as the shell takes them: each plug-in DLL
-    /// loaded by PlugInManages from build/Plugins, initialized with 011's CallBack after the
+    /// The five grid screens (ZendeLix, VelraRix, BrariRia, ElneDex, RennoDex) as the shell takes them: each plug-in DLL
+    /// loaded by PlugInManages from build/Plugins, initialized with BrasaTo's CallBack after the
     /// start's logins on the trade API replacement, its control in a floating dock panel that is
     /// handed back to it, in a program folder that holds only the shipped default configs (a new
     /// user's). Dialogs and message boxes are answered by a timer, in order.
@@ -82,7 +82,7 @@ namespace Tests.Grids
                     File.Copy(file, Path.Combine(folder, dir, Path.GetFileName(file)));
                 }
             }
-            // 007 keeps the day's alarms beside the running program (here the test runner).
+            // ZendeLix keeps the day's alarms beside the running program (here the test runner).
             bool logged = File.Exists(DayLog);
             ui.Invoke(new Action(() =>
             {

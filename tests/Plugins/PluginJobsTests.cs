@@ -33,8 +33,8 @@ namespace Tests.Plugins
 
     /// <summary>
     /// The menu and background plug-ins, each loaded by PlugInManages from the program's plug-in
-    /// folder (build/Plugins) and initialized with 011's CallBack beside the shown MainForm, after
-    /// the start's logins on the trade API replacement. Native messages go through 019's
+    /// folder (build/Plugins) and initialized with BrasaTo's CallBack beside the shown MainForm, after
+    /// the start's logins on the trade API replacement. Native messages go through ZenmeLia's
     /// ApiCallBack on a thread of their own. Dialogs and message boxes are answered in order by a
     /// timer, from whatever modal loop is running.
     /// </summary>

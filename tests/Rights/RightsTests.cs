@@ -16,7 +16,7 @@ using ZenmeLia;
 namespace Tests.Rights
 {
     /// <summary>
-    /// 005's rights dialog opened as the program opens it (设置 → 权限设置), on 011's CallBack, 019
+    /// ZalnoVan's rights dialog opened as the program opens it (设置 → 权限设置), on BrasaTo's CallBack, ZenmeLia
     /// and the trade API replacement: per tab, a refused entry, an add and a modify (and the
     /// product tab's delete), each seen in the tab's grid. All windows live on one UI thread.
     /// </summary>

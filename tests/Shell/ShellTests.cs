@@ -28,7 +28,7 @@ namespace Tests.Shell
     }
 
     /// <summary>
-    /// 011's MainForm on its CallBack, shown from the test folder (which holds the program
+    /// BrasaTo's MainForm on its CallBack, shown from the test folder (which holds the program
     /// folder's oem, Config and Sound files) with one plug-in that has a menu and a panel.
     /// </summary>
     [Collection("Shell")]

@@ -13,7 +13,7 @@ using ZenmeLia;
 namespace Tests.Traderapi
 {
     /// <summary>
-    /// The trade API replacement (stubs/traderapi, data in traderapi.dat) through 019's imports:
+    /// The trade API replacement (stubs/traderapi, data in traderapi.dat) through ZenmeLia's imports:
     /// its answers come back on the library's own thread into ApiCallBack and DataMemory.
     /// </summary>
     public class TraderapiTests
