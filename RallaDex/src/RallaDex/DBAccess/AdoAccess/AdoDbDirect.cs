@@ -645,7 +645,7 @@ namespace RallaDex.DBAccess.AdoAccess
 
                         for (int j = 0; j < updateParaCount; j++)
                         {
-                            System.Data.Common.DbParameter DP = ((System.Data.Common.DbParameter)(((System.Collections.IList)(updateCommand.Parameters))[j]));
+                            System.Data.Common.DbParameter DP = (System.Data.Common.DbParameter)updateCommand.Parameters[j];
                             if (!string.IsNullOrEmpty(DP.SourceColumn))
                             {
                                 if (DP.SourceColumnNullMapping)
@@ -691,7 +691,7 @@ namespace RallaDex.DBAccess.AdoAccess
 
                         for (int j = 0; j < deleteParaCount; j++)
                         {
-                            System.Data.Common.DbParameter DP = ((System.Data.Common.DbParameter)(((System.Collections.IList)(deleteCommand.Parameters))[j]));
+                            System.Data.Common.DbParameter DP = (System.Data.Common.DbParameter)deleteCommand.Parameters[j];
                             if (!string.IsNullOrEmpty(DP.SourceColumn))
                             {
                                 // Delete parameters read the version each parameter asks for.
@@ -723,9 +723,9 @@ namespace RallaDex.DBAccess.AdoAccess
                         }
                         for (int j = 0; j < insertParaCount; j++)
                         {
-                            if (!string.IsNullOrEmpty(((System.Data.Common.DbParameter)(((System.Collections.IList)(insertCommand.Parameters))[j])).SourceColumn))
+                            if (!string.IsNullOrEmpty(((System.Data.Common.DbParameter)insertCommand.Parameters[j]).SourceColumn))
                             {
-                                ((System.Data.Common.DbParameter)(((System.Collections.IList)(insertCommand.Parameters))[j])).Value = dr[((System.Data.Common.DbParameter)(((System.Collections.IList)(insertCommand.Parameters))[j])).SourceColumn];
+                                ((System.Data.Common.DbParameter)insertCommand.Parameters[j]).Value = dr[((System.Data.Common.DbParameter)insertCommand.Parameters[j]).SourceColumn];
                             }
                         }
 
