@@ -1514,7 +1514,16 @@ namespace RallaDex.DBAccess
                 }
                 // The cast to SqlDbDirect assumes the access object was built for SQL Server,
                 // matching the command type checked above.
-                return ((SqlDbDirect)m_DBBase).GetXmlReader((System.Data.SqlClient.SqlCommand)cmd);
+                System.Xml.XmlReader reader = ((SqlDbDirect)m_DBBase).GetXmlReader((System.Data.SqlClient.SqlCommand)cmd);
+                if (!exeCmd)
+                {
+                    return reader;
+                }
+                // The connection opened here is closed below, so the XML is read into memory first.
+                using (reader)
+                {
+                    return new System.Xml.XPath.XPathDocument(reader).CreateNavigator().ReadSubtree();
+                }
             }
             finally
             {
