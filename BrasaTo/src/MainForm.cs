@@ -212,8 +212,8 @@ namespace BrasaTo
                 this.Text = notifyIconMain.Text = "正在载入...";
 
                 // BeginInvoke defers plugin loading until the Load handler has returned, so the
-                // form shows "loading" first. The timer, alarm thread and mouse hooks below
-                // therefore start before the plugins are loaded.
+                // form shows "loading" first. The timer and alarm thread below therefore start
+                // before the plugins are loaded; the mouse hooks are bound after their panels.
                 this.BeginInvoke(new Action(() =>
                 {
                     try
@@ -246,6 +246,8 @@ namespace BrasaTo
 
                     //绑定菜单
                     BindMenus();
+                    //绑定鼠标移动事件
+                    BindMouseMove();
                 }));
 
                 //启动定时器
@@ -253,8 +255,6 @@ namespace BrasaTo
                 // Starts a background thread that loops for the life of the process. It is started
                 // only from Load.
                 AlarmMonitor();
-                //绑定鼠标移动事件
-                BindMouseMove();
             }
             catch (Exception ex)
             {

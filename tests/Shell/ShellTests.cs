@@ -40,7 +40,7 @@ namespace Tests.Shell
             public string PlugInName { get { return "ShellTestPlate"; } }
             public string Version { get { return ""; } }
             public string Description { get { return "持仓"; } }
-            public object MainControl { get; } = new UserControl();
+            public object MainControl { get; } = new UserControl { Controls = { new DevExpress.XtraGrid.GridControl() } };
             public ToolStripMenuItem toolStripMenuItem { get; } = new ToolStripMenuItem("系统", null, new ToolStripMenuItem("测试项"));
             public void Initialize() { }
             public void Initialize(ICallBackBase callBack) { }
@@ -175,6 +175,13 @@ namespace Tests.Shell
         {
             Ui(() =>
             {
+                // A mouse move over a plug-in's grid in its panel counts as activity.
+                FieldInfo idle = typeof(MainForm).GetField("system_lockTime", BindingFlags.NonPublic | BindingFlags.Instance);
+                idle.SetValue(form, 30);
+                Control box = ((UserControl)plate.MainControl).Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().Controls.OfType<DataGridView>().Single();
+                typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0) });
+                Assert.Equal(0, idle.GetValue(form));
+
                 DataMemory.MainSystemSetting.LockSystem = "1";
                 typeof(MainForm).GetField("system_lockTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 60);
                 Until(() => { lock (plate.Got) return plate.Got.Contains(form); });
