@@ -48,6 +48,10 @@ namespace Tests
 
             manager.Plugins.Remove(KNApiEnumMsgType.WM_MSG_INSTRUMENT, manager.Plugins.AllPlugins["Probe"].Instance);
             Assert.Empty(manager.Plugins.Find(KNApiEnumMsgType.WM_MSG_INSTRUMENT));
+
+            // A second load registers the folder's add-ons and their subscriptions again.
+            manager.LoadPlugins(dir);
+            Assert.Equal(new[] { "Probe" }, manager.Plugins.Find(KNApiEnumMsgType.WM_MSG_INSTRUMENT));
         }
     }
 }

@@ -25,9 +25,10 @@ namespace JalroNex
 		/// </summary>
 		public void LoadPlugins(string Path)
 		{
-			// Existing add-on names stay in AllPlugins, so a reload skips any add-on whose name is
-			// already registered.
+			// A reload starts from an empty manager, so each add-on found is registered again
+			// with its subscriptions.
 			plugins.Clear();
+			plugins.AllPlugins.Clear();
 
 			foreach (string tmpStr in Directory.GetFiles(Path))
 			{
