@@ -1373,14 +1373,15 @@ namespace BrariRia
 
                 if (MessageBox.Show("是否要清账户[" + account + "-" + accountName + "]所有仓位?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    // Any earlier clearing thread, including a clear-all still running, is stopped
-                    // before this one starts.
-                    if (ThreadClearPosition != null)
-                    {
-                        ThreadClearPosition.Abort();
-                    }
+                    // Any earlier clearing thread, including a clear-all still running, is let
+                    // finish before this one clears.
+                    Thread earlier = ThreadClearPosition;
                     ThreadClearPosition = new Thread(new ThreadStart(() =>
                     {
+                        if (earlier != null)
+                        {
+                            earlier.Join();
+                        }
                         CallBack.CancelUserOrder(account);
                         CallBack.ClearPosition(account, 1, 1, 0);
                     }));

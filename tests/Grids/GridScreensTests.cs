@@ -473,6 +473,23 @@ namespace Tests.Grids
                 Assert.True(Row(v, "AccountID", "8002") >= 0);
                 reopen();
                 Assert.Equal(new[] { "是否要清账户[8001-张三]所有仓位?", "是否要清全部仓位?" }, boxes);
+
+                // The account cleared while the clear-all (held at the order book's lock) still
+                // sends its orders: the clear-all is let finish.
+                v.ActiveFilterString = "[AccountID] = '8001'";
+                Thread all;
+                lock (DataMemory.OrderInfos)
+                {
+                    Header(p, "CloseAll", Box("Yes"));
+                    all = (Thread)p.GetType().GetField("ThreadClearPosition", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
+                    v.FocusedRowHandle = Holding(v, "8001", "cu2601");
+                    Header(p, "CloseUser", Box("Yes"));
+                }
+                all.Join();
+                Assert.Equal(ThreadState.Stopped, all.ThreadState);
+                Until(() => v.RowCount == 0);
+                v.ActiveFilterString = "";
+                reopen();
                 Unload(p);
             });
         }
