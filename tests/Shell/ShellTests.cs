@@ -183,7 +183,7 @@ namespace Tests.Shell
                 Assert.Equal(0, idle.GetValue(form));
 
                 DataMemory.MainSystemSetting.LockSystem = "1";
-                typeof(MainForm).GetField("system_lockTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 60);
+                idle.SetValue(form, 60);
                 Until(() => { lock (plate.Got) return plate.Got.Contains(form); });
                 DataMemory.MainSystemSetting.LockSystem = "";
             });
